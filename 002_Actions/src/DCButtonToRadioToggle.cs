@@ -1,0 +1,80 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DCButtonToRadioToggle : DCButtonToAction
+{
+	public string toggleObjectName;
+	public GameObject toggelObject;
+
+	public string[] siblingToggleObjName;
+	public GameObject[] siblingToggleObj;
+
+	public string arg;
+	public bool enableTogether;
+	public bool disableTogether;
+	public bool startAndDisable;
+
+	void OnEnable()
+	{
+		if(enableTogether || startAndDisable)
+		{
+			if(enableTogether)
+			{
+				GameObjectProvider.Instance.StartupObject(toggleObjectName, arg);
+				GameObjectProvider.Instance.StartupObject(toggelObject, arg);
+			}
+			else
+			{
+				GameObjectProvider.Instance.QuitObject(toggleObjectName);
+				GameObjectProvider.Instance.QuitObject(toggelObject);
+			}
+		}
+	}
+
+	void OnDisable()
+	{
+		if(disableTogether)
+		{
+			GameObjectProvider.Instance.QuitObject(toggleObjectName);
+			GameObjectProvider.Instance.QuitObject(toggelObject);
+		}
+	}
+
+	public override void ButtonAct()
+	{
+		GameObject obj = GameObjectProvider.Instance.GetObject(toggleObjectName);
+		if(obj != null)
+		{
+			if(obj.activeSelf)
+			{
+				GameObjectProvider.Instance.QuitObject(obj);
+			}
+			else
+			{
+				GameObjectProvider.Instance.StartupObject(obj, arg);
+				DisableSibling();
+			}
+		}
+		if(toggelObject != null)
+		{
+			if(toggelObject.activeSelf)
+			{
+				GameObjectProvider.Instance.QuitObject(toggelObject);
+			}
+			else
+			{
+				GameObjectProvider.Instance.StartupObject(toggelObject, arg);
+				DisableSibling();
+			}
+		}
+	}
+
+	void DisableSibling()
+	{
+		foreach(string tempObjName in siblingToggleObjName)
+			GameObjectProvider.Instance.QuitObject(tempObjName);
+
+		foreach(GameObject tempObj in siblingToggleObj)
+			GameObjectProvider.Instance.QuitObject(tempObj);
+	}
+}
