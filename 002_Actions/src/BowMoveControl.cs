@@ -151,7 +151,7 @@ public class BowMoveControl : MonoBehaviour {
 		currentRot = randStart;
 		originalRot = currentRot;
 		objectPos = currentRot;
-		if (DataClass.Instance.gameData.gameMode == GameMode.SINGLE) {
+		if (DataClass.Instance.gameData.gameMode == DCGameMode.single) {
 			roundShakeOpt = DataClass.Instance.gameData.currentSingleSeason.GetOriginal ().shakeCurve.Evaluate (DataClass.Instance.gameData.currentRoundNum);
 		} else {
 			roundShakeOpt = 1f;

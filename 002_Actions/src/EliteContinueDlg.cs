@@ -83,7 +83,7 @@ public class EliteContinueDlg : MonoBehaviour
 	public void ButtonAct_AD()
 	{
 		Adunion4Unity.Instance.ShowVideoAd("14");
-		AdVedioCallBack.Instance.SetCallback(AdFinish);
+		AdPayCallback.Instance.SetCallback(AdFinish);
 		isReady = false;
 		
 		// Stops the countdown so the dialog is not closed with NEXT while the video plays.

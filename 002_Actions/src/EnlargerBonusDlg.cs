@@ -91,7 +91,7 @@ public class EnlargerBonusDlg : MonoBehaviour
 	public void ButtonAct_AD()
 	{
 		Adunion4Unity.Instance.ShowVideoAd("14");
-		AdVedioCallBack.Instance.SetCallback(AdFinish);
+		AdPayCallback.Instance.SetCallback(AdFinish);
 		isReady = false;
 		// The dialog closes as soon as the video is requested, so the reward runs later through
 		// AdFinish.

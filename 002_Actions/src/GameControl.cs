@@ -375,7 +375,7 @@ public class GameControl : MonoBehaviour
         fsm.SendEvent("EXITGAME");
         Adunion4Unity.Instance.ShowVideoAd("31");
         // Coins are granted only when the ad callback fires, with the amount it supplies.
-        AdVedioCallBack.Instance.SetCallback(delegate(int obj){ 
+        AdPayCallback.Instance.SetCallback(delegate(int obj){ 
             SettingData.Instance.AddCoiins(obj);
         });
     }

@@ -20,7 +20,7 @@ public class ShopFreeSlot : MonoBehaviour {
 	public void ButtonAct ()
 	{
 		Adunion4Unity.Instance.ShowVideoAd("14");
-		AdVedioCallBack.Instance.SetCallback(SettingData.Instance.AddCoiins);
+		AdPayCallback.Instance.SetCallback(SettingData.Instance.AddCoiins);
 	}
 
 	public void HandleConnectSuccess()

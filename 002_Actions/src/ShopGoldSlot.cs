@@ -10,6 +10,13 @@ public class ShopGoldSlot : MonoBehaviour
 	public DCTab buttonTab;
 	private GoldItemData itemData;
 
+	public void Init (GoldItemData data)
+	{
+		itemData = data;
+		itemName.text = string.Format ("{0:N0}", data.gold);
+		buyBtnName.text = Localization.Get ("buy");
+	}
+
 	public void ButtonAct ()
 	{
 		Debug.Log("+++  ShopGoldSlot  ButtonAct");

@@ -1,0 +1,6 @@
+/// <summary>
+/// The DCTab driven by DCButtonToTabSelect buttons.
+/// </summary>
+public class DCTabSelect : DCTab
+{
+}

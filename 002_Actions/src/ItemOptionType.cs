@@ -1,0 +1,12 @@
+/// <summary>
+/// Item options; the values are the indexes of GameData.finalOption (DataClass.UpdateFinalOption).
+/// </summary>
+public enum ItemOptionType
+{
+	BullsShot,
+	ExtendArrow,
+	Range,
+	ShakeDecrease,
+	WindDecrease,
+	AimTimeExtend,
+}

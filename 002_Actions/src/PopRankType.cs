@@ -1,0 +1,7 @@
+/// <summary>
+/// Which elite score the rank display shows.
+/// </summary>
+public enum PopRankType
+{
+	daily,
+}

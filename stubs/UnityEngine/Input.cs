@@ -1,0 +1,70 @@
+// Stands in for Unity's Input, Touch, TouchPhase, KeyCode, Screen and RuntimePlatform; the host feeds the state.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum KeyCode { None = 0, Escape = 27 }
+    public enum RuntimePlatform { WindowsEditor = 7, Android = 11, LinuxEditor = 16 }
+
+    public struct Touch
+    {
+        public Touch(int fingerId, Vector2 position, TouchPhase phase) { this.fingerId = fingerId; this.position = position; this.phase = phase; }
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+
+    // The host sets mousePosition, calls PressMouse/ReleaseMouse, PressKey and SetTouches before a
+    // frame; EndFrame (after the frame's updates) ends the one-frame Down/Up states, turns
+    // Began/Moved touches into Stationary and drops Ended/Canceled ones.
+    public static class Input
+    {
+        static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3];
+        static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        static Touch[] list = new Touch[0];
+
+        public static Vector3 mousePosition { get; set; }
+        public static bool GetMouseButton(int button) => held[button];
+        public static bool GetMouseButtonDown(int button) => down[button];
+        public static bool GetMouseButtonUp(int button) => up[button];
+        public static bool GetKeyDown(KeyCode key) => keysDown.Contains(key);
+        public static int touchCount => list.Length;
+        public static Touch[] touches => (Touch[])list.Clone();
+        public static Touch GetTouch(int index) => list[index];
+
+        public static void PressMouse(int button = 0) { if (!held[button]) down[button] = true; held[button] = true; }
+        public static void ReleaseMouse(int button = 0) { if (held[button]) up[button] = true; held[button] = false; }
+        public static void PressKey(KeyCode key) => keysDown.Add(key);
+        public static void SetTouches(params Touch[] touches) => list = (Touch[])touches.Clone();
+
+        public static void EndFrame()
+        {
+            for (int i = 0; i < 3; i++) down[i] = up[i] = false;
+            keysDown.Clear();
+            var next = new List<Touch>();
+            foreach (Touch t in list)
+            {
+                if (t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled) continue;
+                next.Add(new Touch(t.fingerId, t.position, TouchPhase.Stationary));
+            }
+            list = next.ToArray();
+        }
+
+        public static void Reset()
+        {
+            EndFrame();
+            for (int i = 0; i < 3; i++) held[i] = false;
+            list = new Touch[0];
+            mousePosition = Vector3.zero;
+        }
+    }
+
+    // Defaults describe a portrait 1080x1920 phone at 480 dpi; the host may change them.
+    public static class Screen
+    {
+        public static int width { get; set; } = 1080;
+        public static int height { get; set; } = 1920;
+        public static float dpi { get; set; } = 480f;
+    }
+}
