@@ -26,13 +26,17 @@ public static class StartScene
 		Application.persistentDataPath = dataPath;
 		// A fresh start: the file cache lives as long as the process does.
 		typeof(DCFileManager).GetField("fileCache", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new Hashtable());
+		// Pauses left open by the previous run do not carry over.
+		GameControl.pauseDepth = 0;
 
 		Root = new GameObject("StartScene");
 		Root.tag = "StartScene";
 		Root.SetActive(false);
 
 		Add(Root, "CamUI", "CamUI", typeof(Camera)).GetComponent<Camera>().orthographic = true;
-		Add(Root, "MainCamera", "MainCamera", typeof(Camera), typeof(CamControl));
+		// CamControl zooms the main camera it sits on.
+		GameObject mainCam = Add(Root, "MainCamera", "MainCamera", typeof(Camera));
+		mainCam.AddComponent<CamControl>().cam = mainCam.GetComponent<Camera>();
 		Add(Root, "EventSystem", null, typeof(EventSystem));
 		UIAnchor = Add(Root, "UIAnchor", "UIAnchor");
 		Storyboard = Add(Root, "storyboard", null, typeof(PlayMakerFSM));
@@ -44,11 +48,14 @@ public static class StartScene
 		foreach (string name in achievements)
 		{
 			achieve.achieveEntity.Add(new DCAchievementEntity { achieveName = name, identifierGPG = name, identifierGC = name,
-				goalStep = name == "beating_rivalry" ? 10 : 1, isStepType = name == "beating_rivalry" });
+				goalStep = name == "beating_rivalry" ? 10 : 1, isStepType = name == "beating_rivalry", fireImmediatly = true,
+				// The second cans achievement stays hidden until the first one is unlocked.
+				chainedAcheveGPG = name == "piles_of_cans" ? "piles_of_cans2" : null, isHidden = name == "piles_of_cans2" });
 		}
 		Root.AddComponent<SocialManager>();
 		Root.AddComponent<GPAnalyticsManager>();
-		Root.AddComponent<AdPayCallback>();
+		// The ad SDK answers by UnitySendMessage to the object named "AdPayCallback".
+		Add(Root, "AdPayCallback", null, typeof(AdPayCallback));
 		Root.AddComponent<EnlargerTimer>();
 		ToasterMessage toaster = Wire(Root.AddComponent<ToasterMessage>());
 		toaster.simpleMsgObj = Prefab("msgSimpleText", typeof(MsgSimpleText));
@@ -58,7 +65,10 @@ public static class StartScene
 		objects.fsmList.Add(Storyboard.GetComponent<PlayMakerFSM>());
 		objects.objectList.Add(Add(Root, "arrowFlyAnimControl", null, typeof(ArrowFlyAnimControl)));
 		objects.objectList.Add(Add(Root, "equipRoomCam", null, typeof(EquipRoomCamControl)));
-		objects.objectList.Add(Add(Root, "rankDisplay", null, typeof(RecordUIControl)));
+		GameObject rankDisplay = Add(Root, "rankDisplay", null, typeof(RecordUIControl));
+		DCTab rankTab = rankDisplay.GetComponent<RecordUIControl>().rankTab = Add(rankDisplay, "rankTab", null, typeof(DCTab)).GetComponent<DCTab>();
+		rankTab.tabs = new[] { Add(rankTab.gameObject, "rank", null), Add(rankTab.gameObject, "noRank", null) };
+		objects.objectList.Add(rankDisplay);
 		objects.objectList.Add(Add(Root, "scoreboardEliteTarget", null, typeof(ScoreboardEliteTarget)));
 		foreach (string name in new[] { "bg01", "bg02", "bg03" })
 			objects.objectList.Add(Add(Root, name, null));
@@ -74,17 +84,24 @@ public static class StartScene
 			creditBuy.goldSlot[i].activator = coinShop;
 		}
 		Hidden(objects, coinShop);
-		Hidden(objects, Add(UIAnchor, "enlargerBonusDlg", "UIDelegate", typeof(EnlargerBonusDlg)));
+		GameObject enlargerDlg = Add(UIAnchor, "enlargerBonusDlg", "UIDelegate", typeof(EnlargerBonusDlg));
+		enlargerDlg.GetComponent<EnlargerBonusDlg>().enlargerCost = Add(enlargerDlg, "enlargerCost", null, typeof(DCCostControl)).GetComponent<DCCostControl>();
+		Hidden(objects, enlargerDlg);
 		Hidden(objects, Add(UIAnchor, "equipShop", "UIBackable", typeof(ItemShopInGame)));
 		Hidden(objects, Add(UIAnchor, "setInfo", null, typeof(SetInfo)));
 
 		PrefabProvider prefabs = Root.AddComponent<PrefabProvider>();
 		prefabs.prefabList.Add(Prefab("dlg", typeof(Dialogue)));
 		prefabs.prefabList.Add(Prefab("dlg-exit", typeof(Dialogue)));
-		prefabs.prefabList.Add(Prefab("eliteContinueDlg", typeof(EliteContinueDlg)));
+		GameObject continueDlg = Prefab("eliteContinueDlg", typeof(EliteContinueDlg));
+		continueDlg.GetComponent<EliteContinueDlg>().continueCost = Add(continueDlg, "continueCost", null, typeof(DCCostControl)).GetComponent<DCCostControl>();
+		prefabs.prefabList.Add(continueDlg);
 		prefabs.prefabList.Add(Prefab("arrow-001", typeof(ArrowMove)));
-		prefabs.prefabList.Add(Prefab("ch01", typeof(CharOutfit)));
-		prefabs.prefabList.Add(Prefab("ch01-1st", typeof(CharOutfit)));
+		prefabs.prefabList.Add(Prefab("ch01", typeof(CharOutfit), typeof(Animator)));
+		prefabs.prefabList.Add(Prefab("ch01-1st", typeof(CharOutfit), typeof(Animator)));
+		Sprite arrowIcon = Sprite.Create(new Texture2D(8, 8), new Rect(0, 0, 8, 8), Vector2.zero);
+		arrowIcon.name = "icon-arrow01";
+		Root.AddComponent<SpriteProvider>().spriteList.Add(arrowIcon);
 		prefabs.prefabList[0].tag = prefabs.prefabList[1].tag = prefabs.prefabList[2].tag = "UIInstance";
 		prefabs.prefabList[3].GetComponent<ArrowMove>().hitEvent = "HIT";
 

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The hunting season table: 10 shots a round scored by hit score, with fewer arrows. Round index
-/// 4 is the bonus round of piles (DataClass.IsBonusRound).
+/// 4 is the bonus round of piles (DataClass.IsBonusRound); a season ends on a scored round.
 /// </summary>
 public class HuntingSeasonOriginalData
 {
@@ -26,9 +26,9 @@ public class HuntingSeasonOriginalData
 		dict = new Dictionary<int, HuntingSeasonOriginalData>();
 
 		Add("bg03", 8, new TargetMoveStat { speed = 1f, range = 2f },
-			Round(15, 60, 1, false), Round(20, 65, 2, false), Round(25, 70, 2, true), Round(30, 75, 3, true), Round(25, 0, 0, false));
+			Round(15, 60, 1, false), Round(20, 65, 2, false), Round(25, 70, 2, true), Round(30, 75, 3, true), Round(25, 0, 0, false), Round(35, 80, 3, true));
 		Add("bg03", 7, new TargetMoveStat { speed = 2f, range = 3f },
-			Round(30, 70, 2, true), Round(35, 75, 2, true), Round(40, 80, 3, true), Round(45, 85, 3, true), Round(40, 0, 0, true));
+			Round(30, 70, 2, true), Round(35, 75, 2, true), Round(40, 80, 3, true), Round(45, 85, 3, true), Round(40, 0, 0, true), Round(50, 90, 4, true));
 	}
 
 	static void Add(string backgroundId, int arrowCount, TargetMoveStat move, params RoundStatData[] rounds)

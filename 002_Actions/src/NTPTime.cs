@@ -29,7 +29,8 @@ public class NTPTime
 			callback(false, DateTime.Now);
 			return;
 		}
-		GameControl.Instance.StartCoroutine(WaitAnswer(Task.Run(() => Ask(server)), callback));
+		// The blocking request gets its own thread rather than a pool thread.
+		GameControl.Instance.StartCoroutine(WaitAnswer(Task.Factory.StartNew(() => Ask(server), TaskCreationOptions.LongRunning), callback));
 	}
 
 	IEnumerator WaitAnswer(Task<DateTime> task, Action<bool, DateTime> callback)

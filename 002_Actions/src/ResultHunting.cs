@@ -102,16 +102,15 @@ public class ResultHunting : DCAnimateClose
     }
 
     /// <summary>
-    /// The final step counts from a start based on allSetTotalScore, whereas earlier steps used
-    /// GetTotalScore(10), so the count can jump when the two differ. A score equal to the best also
-    /// counts as a record.
+    /// The final step counts on from base plus bullseye bonus. A score equal to the best also counts
+    /// as a record.
     /// </summary>
     public void ShowFinalScore ()
     {
         levelBonus.SetActive(true);
 
         GameData data = DataClass.Instance.gameData;
-        int displaySum = data.playerAnimalData.allSetTotalScore + (data.playerAnimalData.bullsEyeCount * 10);
+        int displaySum = data.playerAnimalData.GetTotalScore(10) + (data.playerAnimalData.bullsEyeCount * 10);
 
         DCAnimation.Stop(gameObject);
         DCAnimation.AddCountAnim(gameObject,

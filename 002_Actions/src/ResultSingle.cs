@@ -102,15 +102,15 @@ public class ResultSingle : DCAnimateClose
     }
 
     /// <summary>
-    /// The final step counts from a start based on allSetTotalScore, not GetTotalScore(10). A score
-    /// equal to the best also counts as a record.
+    /// The final step counts on from base plus bullseye bonus. A score equal to the best also counts
+    /// as a record.
     /// </summary>
     public void ShowFinalScore ()
     {
         levelBonus.SetActive(true);
 
         GameData data = DataClass.Instance.gameData;
-        int displaySum = data.playerData.allSetTotalScore + (data.playerData.bullsEyeCount * 10);
+        int displaySum = data.playerData.GetTotalScore(10) + (data.playerData.bullsEyeCount * 10);
 
         DCAnimation.Stop(gameObject);
         DCAnimation.AddCountAnim(gameObject,

@@ -36,7 +36,7 @@ public class RoundHuntingMissionInfo : MonoBehaviour
         if (roundData == null) return;
 
         if (currentBullseyeCountText != null)
-            currentBullseyeCountText.text = roundData.lastBullseyeCount.ToString();
+            currentBullseyeCountText.text = gameData.playerAnimalData.bullsEyeCount.ToString();
 
         // splitString goes before the required count, e.g. "/" with 5 gives "/5".
         if (reqBullseyeNumText != null)

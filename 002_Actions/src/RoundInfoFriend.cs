@@ -14,9 +14,9 @@ public class RoundInfoFriend : MonoBehaviour
     void UpdateInfo() 
     {
         GameData gameData = DataClass.Instance.gameData;
-        // The number of people shown is friendVsType times two; the spacing shrinks by 10 for each
+        // The number of people shown is friendVsType plus two; the spacing shrinks by 10 for each
         // person, so 4 people gives 0.
-        int personNum = gameData.friendVsType * 2;
+        int personNum = gameData.friendVsType + 2;
 
         for (int i = 0; i < displayObj.Length;i++)
         {

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The single-mode season table: 10 shots a round with fewer arrows, so good shots must earn
-/// arrows back. Round index 4 is the bonus round of piles (DataClass.IsBonusRound).
+/// arrows back. Round index 4 is the bonus round of piles (DataClass.IsBonusRound); a season ends
+/// on a scored round, whose clear clears the season.
 /// </summary>
 public class SingleSeasonOrigianlData
 {
@@ -29,9 +30,9 @@ public class SingleSeasonOrigianlData
 		dict = new Dictionary<int, SingleSeasonOrigianlData>();
 
 		Add("bg01", 8, AnimationCurve.Linear(0, 0.5f, 4, 1f), new TargetMoveStat { speed = 1f, range = 1f },
-			Round(10, 50, false), Round(15, 55, false), Round(20, 60, false), Round(25, 65, false), Round(20, 0, false));
+			Round(10, 50, false), Round(15, 55, false), Round(20, 60, false), Round(25, 65, false), Round(20, 0, false), Round(30, 70, false));
 		Add("bg02", 7, AnimationCurve.Linear(0, 1f, 4, 1.5f), new TargetMoveStat { speed = 1.5f, range = 1.5f },
-			Round(30, 60, false), Round(35, 62, true), Round(40, 65, true), Round(45, 68, false), Round(40, 0, true));
+			Round(30, 60, false), Round(35, 62, true), Round(40, 65, true), Round(45, 68, false), Round(40, 0, true), Round(50, 70, true));
 	}
 
 	static void Add(string backgroundId, int arrowCount, AnimationCurve shakeCurve, TargetMoveStat move, params RoundStatData[] rounds)

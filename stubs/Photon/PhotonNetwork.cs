@@ -1,6 +1,6 @@
 // Stands in for Photon Unity Networking 1.x (PhotonNetwork, PhotonPlayer) and PlayMaker's Photon
-// proxy, as a local stand-in: no game server, only the client's own state (connection, the room it
-// created, the objects and players whose objects it destroyed).
+// proxy, as a local stand-in: no game server, only the client's own state (connection and the server
+// chosen, the room it created, the objects and players whose objects it destroyed).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,12 +11,22 @@ public class PhotonPlayer
     public PhotonPlayer(string name) { this.name = name; }
 }
 
+public class Room
+{
+    public string name;
+    public bool visible, open;
+    public int maxPlayers;
+}
+
 public static class PhotonNetwork
 {
     public static bool connected { get; private set; }
     public static string gameVersion { get; private set; }
-    /// <summary>Name of the room created, or null when in none.</summary>
-    public static string roomName { get; private set; }
+    /// <summary>The server connected to: the cloud region with the best ping, or the one in the
+    /// settings file.</summary>
+    public static string server { get; private set; }
+    /// <summary>The room created, or null when in none.</summary>
+    public static Room room { get; private set; }
     public static PhotonPlayer player = new PhotonPlayer("");
     /// <summary>Host-settable: the other players in the room.</summary>
     public static PhotonPlayer[] otherPlayers = new PhotonPlayer[0];
@@ -28,7 +38,7 @@ public static class PhotonNetwork
         Engine.OnReset += () =>
         {
             Disconnect();
-            gameVersion = null;
+            gameVersion = server = null;
             player = new PhotonPlayer("");
             destroyedPlayerObjects.Clear();
             PlayMakerPhotonProxy.lastAuthenticationFailed = false;
@@ -38,22 +48,28 @@ public static class PhotonNetwork
 
     public static bool ConnectUsingSettings(string version)
     {
-        gameVersion = version;
-        connected = true;
-        return true;
+        return Connect(version, "settings server");
     }
 
     public static bool ConnectToBestCloudServer(string version)
     {
-        return ConnectUsingSettings(version);
+        return Connect(version, "best cloud region");
+    }
+
+    static bool Connect(string version, string to)
+    {
+        gameVersion = version;
+        server = to;
+        connected = true;
+        return true;
     }
 
     /// <summary>Fails when not connected or already in a room; a null name gets a GUID, as the server does.</summary>
     public static bool CreateRoom(string name, bool isVisible, bool isOpen, byte maxPlayers)
     {
-        if (!connected || roomName != null)
+        if (!connected || room != null)
             return false;
-        roomName = name ?? Guid.NewGuid().ToString();
+        room = new Room { name = name ?? Guid.NewGuid().ToString(), visible = isVisible, open = isOpen, maxPlayers = maxPlayers };
         return true;
     }
 
@@ -70,7 +86,7 @@ public static class PhotonNetwork
     public static void Disconnect()
     {
         connected = false;
-        roomName = null;
+        room = null;
         otherPlayers = new PhotonPlayer[0];
     }
 }

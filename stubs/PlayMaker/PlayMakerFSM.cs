@@ -7,10 +7,9 @@ using UnityEngine;
 
 public class PlayMakerFSM : MonoBehaviour
 {
-    public string FsmName = "FSM";
     /// <summary>Host-facing: every SendEvent, in order.</summary>
     public readonly List<string> SentEvents = new List<string>();
-    Fsm fsm;
+    [System.NonSerialized] Fsm fsm; // a copy starts its own run
     public Fsm Fsm { get { return fsm ?? (fsm = new Fsm()); } }
     /// <summary>Read by the game; the host may set it (the state the scene's FSM is in).</summary>
     public string ActiveStateName { get { return Fsm.ActiveStateName; } set { Fsm.ActiveStateName = value; } }

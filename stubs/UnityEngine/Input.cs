@@ -36,7 +36,12 @@ namespace UnityEngine
         public static void PressMouse(int button = 0) { if (!held[button]) down[button] = true; held[button] = true; }
         public static void ReleaseMouse(int button = 0) { if (held[button]) up[button] = true; held[button] = false; }
         public static void PressKey(KeyCode key) => keysDown.Add(key);
-        public static void SetTouches(params Touch[] touches) => list = (Touch[])touches.Clone();
+        // Touches also move the simulated mouse (Input.simulateMouseWithTouches, on by default) to the first touch.
+        public static void SetTouches(params Touch[] touches)
+        {
+            list = (Touch[])touches.Clone();
+            if (list.Length > 0) mousePosition = list[0].position;
+        }
 
         public static void EndFrame()
         {
