@@ -15,6 +15,8 @@ public class Program
 		{
 			if (args[i] == "--data")
 				dataPath = args[i + 1];
+			else if (args[i] == "--time-server")
+				SettingData.Instance.timeServer = args[i + 1];
 		}
 		StartScene.Build(Path.GetFullPath(dataPath));
 		UserData save = DataClass.Instance.userData;

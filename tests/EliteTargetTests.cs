@@ -32,12 +32,6 @@ public class EliteTargetTests
 		ui.transform.parent.gameObject.SetActive(true);
 	}
 
-	static string Text(GameObject obj, string field)
-	{
-		Component ui = obj.GetComponents<MonoBehaviour>()[0];
-		return ((Text)ui.GetType().GetField(field).GetValue(ui)).text;
-	}
-
 	// The elite start as the storyboard runs it.
 	static void StartRun()
 	{
@@ -73,7 +67,8 @@ public class EliteTargetTests
 		elite.TotalScore = 5000;
 		elite.BestScore = 1000;
 		elite.DailyBestScore = 100;
-		Data.gameData.EliteTargetCombo = 7;
+		GameData game = Data.gameData;
+		game.EliteTargetCombo = game.EliteTargetScore = game.eliteBullseyeCount = game.gameContinueCount = 7;
 
 		GameObject startInfo = Ui("eliteStartInfo", typeof(ScrollRect));
 		EliteTargetStartInfoUI info = startInfo.AddComponent<EliteTargetStartInfoUI>();
@@ -95,15 +90,13 @@ public class EliteTargetTests
 		Assert.Equal(150f, info.fieldSelFxObj.localPosition.x);
 
 		StartRun();
-		GameData game = Data.gameData;
 		Assert.Equal(2000000000, game.playerRemainArrow);
 		Assert.Equal(0, game.EliteTargetCombo + game.EliteTargetScore + game.eliteBullseyeCount + game.gameContinueCount);
 		Assert.True(GameObjectProvider.Instance.GetObject("bg02").activeSelf && !GameObjectProvider.Instance.GetObject("bg01").activeSelf);
 
-		GameObject info2 = Ui("roundEliteInfo", typeof(RoundEliteGameInfo));
-		Open(info2);
-		Assert.Equal("5,000", Text(info2, "totalScoreText"));
-		Assert.Equal("1,000", Text(info2, "bestScoreText"));
+		RoundEliteGameInfo round = Ui("roundEliteInfo", typeof(RoundEliteGameInfo)).GetComponent<RoundEliteGameInfo>();
+		Open(round.gameObject);
+		Assert.Equal(new[] { "5,000", "1,000", "100" }, new[] { round.totalScoreText.text, round.bestScoreText.text, round.dailyScoreText.text });
 
 		GameObject menu = Ui("pauseMenu", typeof(InGameMenuEliteTargetUI));
 		InGameMenuEliteTargetUI pause = menu.GetComponent<InGameMenuEliteTargetUI>();
@@ -130,10 +123,10 @@ public class EliteTargetTests
 		{
 			Assert.Equal(0, Shoot(shots[i, 0], shots[i, 1]));
 			Assert.Equal((i + 1).ToString(), board.shotText.text);
+			Assert.Equal(i < 4 ? 0 : 1, DCAchievementManager.Instance.GetAchieveEntityByName("sharpshooter").currentStep);
 			Assert.Equal((int)shots[i, 2], game.EliteTargetScore);
 		}
 		Assert.Equal("10 x 1 x 10 = 100", board.bonusText.text);
-		Assert.Equal(1, DCAchievementManager.Instance.GetAchieveEntityByName("sharpshooter").currentStep);
 		Assert.Equal(1, Shoot(0.4f, 0.5f));
 		Assert.Equal(0, game.EliteTargetCombo);
 		Assert.False(board.bonusObj.activeSelf);
@@ -258,11 +251,12 @@ public class EliteTargetTests
 			Assert.Equal(500, elite.DailyBestScore);
 			server.open.Set();
 
-			// The check waits for the time server, at most 10 seconds.
+			// The check waits for the time server's answer, at most 10 seconds of game time.
 			Stopwatch watch = Stopwatch.StartNew();
-			while (!NTPTime.Instance.isReady && Time.time < 9.9f && watch.ElapsedMilliseconds < 5000)
+			while (serverUp ? !NTPTime.Instance.isReady && watch.ElapsedMilliseconds < 5000 : Time.time < 9.9f)
 			{
-				Thread.Sleep(1);
+				if (serverUp)
+					Thread.Sleep(1);
 				Engine.Frame();
 			}
 			Assert.Equal(serverUp, NTPTime.Instance.isReady);
