@@ -166,6 +166,20 @@ public class SocialNavigationTests : IDisposable
 		Scene.NoErrors();
 	}
 
+	[Theory]
+	[InlineData(AndroidDialogResult.RATED, 1)]
+	[InlineData(AndroidDialogResult.DECLINED, 0)]
+	public void TheRatePopUpsAnswerIsSavedAndItIsNotAskedAgain(AndroidDialogResult answer, int flag)
+	{
+		string path = Scene.Start();
+		GameControl.Instance.RatePop();
+		AndroidPopUpBase.open[0].Answer(answer);
+		StartScene.Build(path);
+		Assert.Equal(flag, DataClass.Instance.userData.GetFlag("rate"));
+		GameControl.Instance.RatePop();
+		Assert.Empty(AndroidPopUpBase.open);
+	}
+
 	[Fact]
 	public void BackOpensTheExitDialogOnceWhichResumesOrQuits()
 	{

@@ -60,6 +60,7 @@ public class GameControl : MonoBehaviour
     }
     public void RatePop()
     {
+        SocialManager.Instance.RatePop();
     }
     private bool exitMenuIsPop = false; 
     /// <summary>

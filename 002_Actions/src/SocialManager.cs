@@ -246,6 +246,12 @@ public class SocialManager : MonoBehaviour {
 
     public void RatePop()
     {
+        // Asks once a run, and only while the player has neither rated nor declined.
+        if (ratePopAlready || DataClass.Instance.userData.GetFlag("rate") != -1)
+            return;
+        ratePopAlready = true;
+        rate = AndroidRateUsPopUp.Create("Rate Us", "Do you enjoy the game? Please rate it.");
+        rate.ActionComplete += onRatePopUpClose;
 	}
 
     void onRatePopUpClose(AndroidDialogResult result)

@@ -97,7 +97,10 @@ public class AndroidMessage : AndroidPopUpBase
 }
 
 /// <summary>Answered with RATED, REMIND or DECLINED.</summary>
-public class AndroidRateUsPopUp : AndroidPopUpBase { }
+public class AndroidRateUsPopUp : AndroidPopUpBase
+{
+    public static AndroidRateUsPopUp Create(string title, string message) { return Open(new AndroidRateUsPopUp(), title, message); }
+}
 
 public class AndroidGoogleAnalytics : SA_Singleton<AndroidGoogleAnalytics>
 {
