@@ -65,10 +65,7 @@ public static class StartScene
 		objects.fsmList.Add(Storyboard.GetComponent<PlayMakerFSM>());
 		objects.objectList.Add(Add(Root, "arrowFlyAnimControl", null, typeof(ArrowFlyAnimControl)));
 		objects.objectList.Add(Add(Root, "equipRoomCam", null, typeof(EquipRoomCamControl)));
-		GameObject rankDisplay = Add(Root, "rankDisplay", null, typeof(RecordUIControl));
-		DCTab rankTab = rankDisplay.GetComponent<RecordUIControl>().rankTab = Add(rankDisplay, "rankTab", null, typeof(DCTab)).GetComponent<DCTab>();
-		rankTab.tabs = new[] { Add(rankTab.gameObject, "rank", null), Add(rankTab.gameObject, "noRank", null) };
-		objects.objectList.Add(rankDisplay);
+		objects.objectList.Add(Add(Root, "rankDisplay", null, typeof(RecordUIControl)));
 		objects.objectList.Add(Add(Root, "scoreboardEliteTarget", null, typeof(ScoreboardEliteTarget)));
 		foreach (string name in new[] { "bg01", "bg02", "bg03" })
 			objects.objectList.Add(Add(Root, name, null));
@@ -84,18 +81,14 @@ public static class StartScene
 			creditBuy.goldSlot[i].activator = coinShop;
 		}
 		Hidden(objects, coinShop);
-		GameObject enlargerDlg = Add(UIAnchor, "enlargerBonusDlg", "UIDelegate", typeof(EnlargerBonusDlg));
-		enlargerDlg.GetComponent<EnlargerBonusDlg>().enlargerCost = Add(enlargerDlg, "enlargerCost", null, typeof(DCCostControl)).GetComponent<DCCostControl>();
-		Hidden(objects, enlargerDlg);
+		Hidden(objects, Add(UIAnchor, "enlargerBonusDlg", "UIDelegate", typeof(EnlargerBonusDlg)));
 		Hidden(objects, Add(UIAnchor, "equipShop", "UIBackable", typeof(ItemShopInGame)));
 		Hidden(objects, Add(UIAnchor, "setInfo", null, typeof(SetInfo)));
 
 		PrefabProvider prefabs = Root.AddComponent<PrefabProvider>();
 		prefabs.prefabList.Add(Prefab("dlg", typeof(Dialogue)));
 		prefabs.prefabList.Add(Prefab("dlg-exit", typeof(Dialogue)));
-		GameObject continueDlg = Prefab("eliteContinueDlg", typeof(EliteContinueDlg));
-		continueDlg.GetComponent<EliteContinueDlg>().continueCost = Add(continueDlg, "continueCost", null, typeof(DCCostControl)).GetComponent<DCCostControl>();
-		prefabs.prefabList.Add(continueDlg);
+		prefabs.prefabList.Add(Prefab("eliteContinueDlg", typeof(EliteContinueDlg)));
 		prefabs.prefabList.Add(Prefab("arrow-001", typeof(ArrowMove)));
 		prefabs.prefabList.Add(Prefab("ch01", typeof(CharOutfit), typeof(Animator)));
 		prefabs.prefabList.Add(Prefab("ch01-1st", typeof(CharOutfit), typeof(Animator)));
@@ -140,7 +133,8 @@ public static class StartScene
 
 	/// <summary>
 	/// Fills the inspector fields that hold engine objects (texts, images, buttons, anchors,
-	/// cameras, ...) with child objects, as the scene file holds them.
+	/// cameras, ...), tab sets (two tabs), cost displays and number counters with child objects, as
+	/// the scene file holds them.
 	/// </summary>
 	public static T Wire<T>(T component) where T : Component
 	{
@@ -155,8 +149,12 @@ public static class StartScene
 					field.SetValue(component, Add(component.gameObject, field.Name, null));
 				else if (ft == typeof(Transform))
 					field.SetValue(component, Add(component.gameObject, field.Name, null).transform);
-				else if (typeof(Component).IsAssignableFrom(ft) && ft.Assembly == typeof(GameObject).Assembly && !ft.IsAbstract)
+				else if (typeof(Component).IsAssignableFrom(ft) && !ft.IsAbstract && (ft.Assembly == typeof(GameObject).Assembly
+					|| ft == typeof(DCTab) || ft == typeof(DCCostControl) || ft == typeof(DCNumberCounting)))
 					field.SetValue(component, Wire(Add(component.gameObject, field.Name, null).AddComponent(ft)));
+				DCTab tab = field.GetValue(component) as DCTab;
+				if (tab != null)
+					tab.tabs = new[] { Add(tab.gameObject, "0", null), Add(tab.gameObject, "1", null) };
 			}
 		}
 		return component;

@@ -28,10 +28,7 @@ public class AimFireTests
 		RectTransform canvas = (RectTransform)StartScene.Add(game, "canvas", "UICanvas", typeof(RectTransform), typeof(Canvas)).transform;
 		canvas.sizeDelta = new Vector2(1080, 1920);
 		canvas.localScale = Vector3.one * (5.625f / 1080f);
-		TargetProvider targets = StartScene.Add(game, "targets", null, typeof(TargetProvider)).GetComponent<TargetProvider>();
-		TargetControl face = StartScene.Wire(targets.ringTarget.gameObject.AddComponent<TargetControl>());
-		face.center.tag = "TargetCenter";
-		targets.ringTarget.gameObject.AddComponent<BoxCollider>().size = new Vector3(1, 1, 0.1f);
+		Scene.Targets(game);
 		StartScene.Add(game, "anchor1st", "1stModelAnchor");
 
 		GameObject root = StartScene.Add(game, "rootCam", null);
@@ -210,15 +207,11 @@ public class AimFireTests
 	public void ZoomTakesTwoArrowsOrTheScopeCost(DCGameMode mode, int arrows, int coins, bool zooms, int arrowsLeft, int coinsLeft)
 	{
 		Build(mode);
-		GameObject panel = StartScene.Add(StartScene.UIAnchor, "zoomInGame", "UIBackable");
-		panel.SetActive(false);
-		ZoomInGame zoom = StartScene.Wire(panel.AddComponent<ZoomInGame>());
-		zoom.btnTab = panel.AddComponent<DCTab>();
-		zoom.btnTab.tabs = new[] { StartScene.Add(panel, "arrowTab", null), StartScene.Add(panel, "coinTab", null) };
-		zoom.zoomCost = StartScene.Add(panel, "zoomCost", null, typeof(DCCostControl)).GetComponent<DCCostControl>();
+		ZoomInGame zoom = Scene.Add<ZoomInGame>();
+		zoom.tag = "UIBackable";
 		data.PlayerRemainArrow = arrows;
 		DataClass.Instance.userData.CoinNum = coins;
-		GameObjectProvider.Instance.StartupObject(panel, null);
+		GameObjectProvider.Instance.StartupObject(zoom.gameObject, null);
 		bool duel = mode == DCGameMode.dual;
 		Assert.Equal(duel, zoom.creditObj.activeSelf);
 		Assert.Equal(duel, zoom.btnTab.tabs[1].activeSelf);

@@ -19,19 +19,6 @@ public class EliteTargetTests
 		return new DateTime(pdt.Year, pdt.Month, pdt.Day);
 	}
 
-	// A UI object under an inactive holder, so its fields can be set before it wakes.
-	static GameObject Ui(string name, params Type[] types)
-	{
-		GameObject holder = StartScene.Add(StartScene.UIAnchor, name + "Holder", null);
-		holder.SetActive(false);
-		return StartScene.Add(holder, name, null, types);
-	}
-
-	static void Open(GameObject ui)
-	{
-		ui.transform.parent.gameObject.SetActive(true);
-	}
-
 	// The elite start as the storyboard runs it.
 	static void StartRun()
 	{
@@ -70,18 +57,18 @@ public class EliteTargetTests
 		GameData game = Data.gameData;
 		game.EliteTargetCombo = game.EliteTargetScore = game.eliteBullseyeCount = game.gameContinueCount = 7;
 
-		GameObject startInfo = Ui("eliteStartInfo", typeof(ScrollRect));
-		EliteTargetStartInfoUI info = startInfo.AddComponent<EliteTargetStartInfoUI>();
-		StartScene.Wire(info);
-		info.fieldSlot = new FriendFieldSlot[3];
-		for (int i = 0; i < 3; i++)
+		EliteTargetStartInfoUI info = Scene.Show<EliteTargetStartInfoUI>(setup: ui =>
 		{
-			info.fieldSlot[i] = StartScene.Add(info.fieldContents.gameObject, "field" + i, null, typeof(FriendFieldSlot)).GetComponent<FriendFieldSlot>();
-			info.fieldSlot[i].bgId = "bg0" + (i + 1);
-			info.fieldSlot[i].activator = startInfo;
-			info.fieldSlot[i].transform.localPosition = new Vector3(150 * i, 0, 0);
-		}
-		Open(startInfo);
+			ui.gameObject.AddComponent<ScrollRect>();
+			ui.fieldSlot = new FriendFieldSlot[3];
+			for (int i = 0; i < 3; i++)
+			{
+				ui.fieldSlot[i] = StartScene.Add(ui.fieldContents.gameObject, "field" + i, null, typeof(FriendFieldSlot)).GetComponent<FriendFieldSlot>();
+				ui.fieldSlot[i].bgId = "bg0" + (i + 1);
+				ui.fieldSlot[i].activator = ui.gameObject;
+				ui.fieldSlot[i].transform.localPosition = new Vector3(150 * i, 0, 0);
+			}
+		});
 		Assert.Equal(new[] { "5,000", "100", "1,000" }, new[] { info.totalScoreText.text, info.dailyScoreText.text, info.bestScoreText.text });
 		Assert.True(info.fieldSlot[0].selectedMark.activeSelf);
 		info.fieldSlot[1].ButtonAct_Self();
@@ -94,16 +81,15 @@ public class EliteTargetTests
 		Assert.Equal(0, game.EliteTargetCombo + game.EliteTargetScore + game.eliteBullseyeCount + game.gameContinueCount);
 		Assert.True(GameObjectProvider.Instance.GetObject("bg02").activeSelf && !GameObjectProvider.Instance.GetObject("bg01").activeSelf);
 
-		RoundEliteGameInfo round = Ui("roundEliteInfo", typeof(RoundEliteGameInfo)).GetComponent<RoundEliteGameInfo>();
-		Open(round.gameObject);
+		RoundEliteGameInfo round = Scene.Show<RoundEliteGameInfo>();
 		Assert.Equal(new[] { "5,000", "1,000", "100" }, new[] { round.totalScoreText.text, round.bestScoreText.text, round.dailyScoreText.text });
 
-		GameObject menu = Ui("pauseMenu", typeof(InGameMenuEliteTargetUI));
-		InGameMenuEliteTargetUI pause = menu.GetComponent<InGameMenuEliteTargetUI>();
-		pause.optionSlot = new ItemOptSlot[5];
-		for (int i = 0; i < 5; i++)
-			pause.optionSlot[i] = StartScene.Add(menu, "opt" + i, null, typeof(ItemOptSlot)).GetComponent<ItemOptSlot>();
-		Open(menu);
+		InGameMenuEliteTargetUI pause = Scene.Show<InGameMenuEliteTargetUI>(setup: menu =>
+		{
+			menu.optionSlot = new ItemOptSlot[5];
+			for (int i = 0; i < 5; i++)
+				menu.optionSlot[i] = StartScene.Add(menu.gameObject, "opt" + i, null, typeof(ItemOptSlot)).GetComponent<ItemOptSlot>();
+		});
 		Assert.Equal(new[] { false, true, true, false, true }, Array.ConvertAll(pause.optionSlot, s => s.optObj.activeSelf));
 		Assert.Equal("WindDecrease +1", pause.optionSlot[1].optText.text);
 
@@ -134,20 +120,18 @@ public class EliteTargetTests
 
 		Data.EndRound(false);
 		Assert.Equal(12 * 5 + 11 + 9 + 10 + 8, save.CoinNum);
-		GameObject result = Ui("resultElite", typeof(ResultEliteTarget));
-		ResultEliteTarget screen = result.GetComponent<ResultEliteTarget>();
-		Open(result);
+		ResultEliteTarget screen = Scene.Show<ResultEliteTarget>();
 		Assert.Equal(new[] { "1,676", "6,676", "1,676", "1,676" }, new[] { screen.scoreText.text, screen.totalScoreText.text, screen.bestScoreText.text, screen.dailyScoreText.text });
 		Assert.True(screen.newDailyBestScoreObj.activeSelf && screen.newAllTimeBestScoreObj.activeSelf);
 		Assert.Equal(1676, GooglePlayManager.instance.leaderboards["leaderboard_elite"]["Player"]);
 		Assert.Equal(1, Data.rankCache[3]);
 
 		// A weaker second run the same day leaves both bests.
-		result.transform.parent.gameObject.SetActive(false);
+		screen.gameObject.SetActive(false);
 		StartRun();
 		Assert.Equal(0, Shoot(0.3f, 3.5f));
 		Assert.Equal(1, Shoot(0.9f, 3.5f));
-		Open(result);
+		screen.gameObject.SetActive(true);
 		Assert.Equal(new[] { 6685, 1676, 1676 }, new[] { elite.TotalScore, elite.BestScore, elite.DailyBestScore });
 		Assert.Equal("9", screen.scoreText.text);
 		Assert.False(screen.newDailyBestScoreObj.activeSelf || screen.newAllTimeBestScoreObj.activeSelf);

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -12,33 +11,9 @@ public class ItemsRewardsCoinsTests
 	static PlayMakerFSM Storyboard => StartScene.Storyboard.GetComponent<PlayMakerFSM>();
 	static GameObject Get(string name) => GameObjectProvider.Instance.GetObject(name);
 
-	// A new child object, built inactive with its engine fields and its own-type controls (cost
-	// display, tab set, number counter) filled as the scene holds them; the caller opens it.
-	static T Add<T>(GameObject parent, string name, params Type[] more) where T : Component
+	static T[] AddMany<T>(GameObject parent, int count, Action<T, int> setup = null) where T : Component
 	{
-		GameObject obj = new GameObject(name);
-		obj.SetActive(false);
-		obj.transform.SetParent(parent.transform, false);
-		foreach (Type type in new[] { typeof(T) }.Concat(more))
-		{
-			Component c = StartScene.Wire(obj.AddComponent(type));
-			foreach (FieldInfo f in type.GetFields())
-				if (f.GetValue(c) == null && (f.FieldType == typeof(DCCostControl) || f.FieldType == typeof(DCTab) || f.FieldType == typeof(DCNumberCounting)))
-					f.SetValue(c, StartScene.Wire(StartScene.Add(obj, f.Name, null).AddComponent(f.FieldType)));
-		}
-		return obj.GetComponent<T>();
-	}
-
-	static T[] AddMany<T>(GameObject parent, string name, int count, Action<T, int> setup = null) where T : Component
-	{
-		T[] list = new T[count];
-		for (int i = 0; i < count; i++)
-		{
-			list[i] = Add<T>(parent, name + i);
-			setup?.Invoke(list[i], i);
-			list[i].gameObject.SetActive(true);
-		}
-		return list;
+		return Enumerable.Range(0, count).Select(i => Scene.Show<T>(parent, c => setup?.Invoke(c, i))).ToArray();
 	}
 
 	static Transform At(Vector3 position)
@@ -58,8 +33,8 @@ public class ItemsRewardsCoinsTests
 		cam = Get("equipRoomCam").GetComponent<EquipRoomCamControl>();
 		cam.fullshotAnchor = At(new Vector3(0, 1, -5));
 		cam.itemAnchor = Enumerable.Range(0, 7).Select(i => At(new Vector3(i, 1, 0))).ToArray();
-		EquipRoom room = Add<EquipRoom>(StartScene.UIAnchor, "equipRoom");
-		room.optionSlot = AddMany<ItemOptSlot>(room.gameObject, "opt", 2);
+		EquipRoom room = Scene.Add<EquipRoom>();
+		room.optionSlot = AddMany<ItemOptSlot>(room.gameObject, 2);
 		room.buttonTransform = Enumerable.Range(0, 6).Select(i => At(new Vector3(100 * i, 0, 0))).ToArray();
 		return room;
 	}
@@ -107,11 +82,13 @@ public class ItemsRewardsCoinsTests
 
 		Get("equipShop").SetActive(false);
 		GameObjectProvider.Instance.StartupObject(room.gameObject, "enterRoom");
-		EquipRoomItemSelect model = Add<EquipRoomItemSelect>(StartScene.Root, "bowModel", typeof(BoxCollider));
-		model.transform.position = new Vector3(0, 0, 5);
-		model.camObject = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
-		model.type = ItemType.bow;
-		model.gameObject.SetActive(true);
+		Scene.Show<EquipRoomItemSelect>(StartScene.Root, model =>
+		{
+			model.gameObject.AddComponent<BoxCollider>();
+			model.transform.position = new Vector3(0, 0, 5);
+			model.camObject = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<Camera>();
+			model.type = ItemType.bow;
+		});
 		Touch touch = new Touch(0, new Vector2(Screen.width / 2, Screen.height / 2), TouchPhase.Began);
 		EventSystem.uiRects.Add((room.gameObject, new Rect(0, 0, Screen.width, Screen.height)));
 		Input.SetTouches(touch);
@@ -132,7 +109,7 @@ public class ItemsRewardsCoinsTests
 		// The shop's seven slots, aw01 to aw07, as the scene holds them.
 		GameObject shop = Get("equipShop");
 		ItemSlotInGame[] slots = shop.GetComponent<ItemShopInGame>().itemSlot =
-			AddMany<ItemSlotInGame>(shop, "slot", 7, (slot, i) => { slot.itemID = "aw0" + (i + 1); slot.activator = shop; });
+			AddMany<ItemSlotInGame>(shop, 7, (slot, i) => { slot.itemID = "aw0" + (i + 1); slot.activator = shop; });
 		DataClass.Instance.appData.dcRate = 0.3f;
 		User.CoinNum = 35;
 		User.purchasedItem.Add("aw03");
@@ -270,11 +247,10 @@ public class ItemsRewardsCoinsTests
 		StartScene.Build(path);
 		Engine.Frame();
 		Assert.Equal(2, (int)User.attendanceCount);
-		AttRewardNewMark mark = Add<AttRewardNewMark>(StartScene.UIAnchor, "newMark");
-		mark.gameObject.SetActive(true);
+		AttRewardNewMark mark = Scene.Show<AttRewardNewMark>();
 		Assert.True(mark.newMark.activeSelf);
-		AttReward panel = Add<AttReward>(StartScene.UIAnchor, "attReward");
-		panel.slotList = AddMany<AttRewardSlot>(panel.gameObject, "day", 7, (slot, i) => { slot.activator = panel.gameObject; slot.gameObject.AddComponent<Button>(); });
+		AttReward panel = Scene.Add<AttReward>();
+		panel.slotList = AddMany<AttRewardSlot>(panel.gameObject, 7, (slot, i) => { slot.activator = panel.gameObject; slot.gameObject.AddComponent<Button>(); });
 		GameObjectProvider.Instance.StartupObject(panel.gameObject, null);
 		AttRewardSlot[] slots = panel.slotList;
 		Assert.Equal(new[] { true, true, false, false, false, false, false }, slots.Select(slot => slot.GetComponent<Button>().interactable));
@@ -331,12 +307,10 @@ public class ItemsRewardsCoinsTests
 		User.CoinNum = 150;
 		Storyboard.ActiveStateName = "popAD";
 		Storyboard.Fsm.AddTransition("popAD", "NEXT", "play");
-		EnlargerTimerGauge gauge = Add<EnlargerTimerGauge>(StartScene.UIAnchor, "gauge");
-		gauge.gameObject.SetActive(true);
+		EnlargerTimerGauge gauge = Scene.Show<EnlargerTimerGauge>();
 		DataClass.Instance.gameData.currentSingleSeason = User.recordData.singleSeasonInfo[0];
 		DataClass.Instance.gameData.currentSingleRound = User.recordData.singleSeasonInfo[0].roundInfo[0];
-		RoundInfoSingle round = Add<RoundInfoSingle>(StartScene.UIAnchor, "roundInfo");
-		round.gameObject.SetActive(true);
+		RoundInfoSingle round = Scene.Show<RoundInfoSingle>();
 		Assert.True(round.adBtn.activeSelf);
 		Assert.False(gauge.timerAnchor.activeSelf);
 
@@ -380,7 +354,7 @@ public class ItemsRewardsCoinsTests
 		Scene.Start();
 		User.CoinNum = 60;
 		DataClass.Instance.gameData.PlayerRemainArrow = 0;
-		OneMoreArrow panel = Add<OneMoreArrow>(StartScene.UIAnchor, "oneMoreArrow");
+		OneMoreArrow panel = Scene.Add<OneMoreArrow>();
 		GameObjectProvider.Instance.StartupObject(panel.gameObject, null);
 		Assert.Equal("50", panel.refillCost.amountText.text);
 		Assert.True(panel.adButton.interactable);
@@ -411,11 +385,24 @@ public class ItemsRewardsCoinsTests
 	}
 
 	[Fact]
+	public void TheFreeSlotWaitsForTapjoyAndItsVideoAddsTheReward()
+	{
+		Scene.Start();
+		ShopFreeSlot slot = Scene.Show<ShopFreeSlot>();
+		Assert.False(slot.freeGoldButton.interactable);
+		Engine.Frame();
+		Assert.True(slot.freeGoldButton.interactable);
+		slot.ButtonAct();
+		Engine.Run(2);
+		Assert.Equal(100, DataClass.Instance.userData.CoinNum);
+		Scene.NoErrors();
+	}
+
+	[Fact]
 	public void CoinShopAddsNothingForAnUnpaidPurchaseAndTheGoldOfAPaidOne()
 	{
 		string path = Scene.Start();
-		CreditSlot credit = Add<CreditSlot>(StartScene.UIAnchor, "credit");
-		credit.gameObject.SetActive(true);
+		CreditSlot credit = Scene.Show<CreditSlot>();
 		GameObjectProvider.Instance.StartupObject("coinShop", null);
 		CreditBuy shop = Get("coinShop").GetComponent<CreditBuy>();
 		Assert.Equal(0f, Time.timeScale);

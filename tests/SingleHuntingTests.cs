@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -19,14 +18,7 @@ public class SingleHuntingTests
 		string path = Scene.Start();
 		Data.userData.purchasedItem.Add(arrow);
 		Data.userData.EquipItem(arrow);
-		GameObject targets = StartScene.Add(StartScene.Root, "targets", null);
-		targets.SetActive(false);
-		GameObject piles = StartScene.Add(targets, "bonusPiles", null);
-		for (int i = 0; i < 30; i++)
-			StartScene.Add(piles, "pile" + i, null, typeof(Rigidbody)).transform.localPosition = new Vector3(i, 0, 0);
-		piles.AddComponent<DetectStable>().stableEvent = "STABLE";
-		StartScene.Wire(targets.AddComponent<TargetProvider>()).bonusPiles = piles.transform;
-		targets.SetActive(true);
+		Scene.Targets(StartScene.Root);
 
 		Game.gameMode = mode;
 		Game.currentSeasonNum = 0;
@@ -64,33 +56,11 @@ public class SingleHuntingTests
 		return Data.JudgeShotResult();
 	}
 
-	static float[] Values(string list)
-	{
-		return list.Split(' ').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
-	}
-
 	/// <summary>
-	/// A screen as the scene holds it: its UI fields filled, each tab group with two tabs; then shown.
+	/// Plays the result screen's count to its end: it rises to the final score, then shows the new
+	/// record mark, the next button and the level-up message. Gives every score it showed.
 	/// </summary>
-	static T Show<T>() where T : MonoBehaviour
-	{
-		GameObject obj = StartScene.Add(StartScene.UIAnchor, typeof(T).Name, null);
-		obj.SetActive(false);
-		T screen = StartScene.Wire(obj.AddComponent<T>());
-		foreach (FieldInfo field in typeof(T).GetFields().Where(f => f.FieldType == typeof(DCTab)))
-		{
-			DCTab tab = StartScene.Add(obj, field.Name, null, typeof(DCTab)).GetComponent<DCTab>();
-			tab.tabs = new[] { StartScene.Add(tab.gameObject, "0", null), StartScene.Add(tab.gameObject, "1", null) };
-			field.SetValue(screen, tab);
-		}
-		obj.SetActive(true);
-		return screen;
-	}
-
-	/// <summary>
-	/// Plays the result screen's count to its end and gives every score it showed.
-	/// </summary>
-	static List<int> CountUp(UnityEngine.UI.Text scoreText)
+	static List<int> CountUp(UnityEngine.UI.Text scoreText, int final, GameObject newRecordMark, GameObject nextButton, DCTab levelUpMsg)
 	{
 		List<int> shown = new List<int>();
 		for (int i = 0; i < 300; i++)
@@ -100,6 +70,10 @@ public class SingleHuntingTests
 				shown.Add(score);
 			Engine.Frame();
 		}
+		Assert.Equal(shown.OrderBy(s => s), shown);
+		Assert.Equal(final, shown.Last());
+		Assert.True(newRecordMark.activeSelf && nextButton.activeSelf);
+		Assert.True(levelUpMsg.tabs[0].activeSelf);
 		return shown;
 	}
 
@@ -112,7 +86,7 @@ public class SingleHuntingTests
 		// 8 arrows of season 0 plus the quiver's 1.
 		Assert.Equal(9, Game.playerRemainArrow);
 
-		float[] shots = Values("0.03 0.1 0.15 0.02 0.3 0.12 0.04 0.18 0.25 0.01");
+		float[] shots = Scene.Values("0.03 0.1 0.15 0.02 0.3 0.12 0.04 0.18 0.25 0.01");
 		for (int i = 0; i < shots.Length; i++)
 			Assert.Equal(i < shots.Length - 1 ? 0 : 2, Shoot(shots[i]));
 		Assert.True(GameObjectProvider.Instance.GetObject("bullsEyePop").activeSelf);
@@ -127,35 +101,30 @@ public class SingleHuntingTests
 		Assert.Equal(131, Game.currentSingleRound.bestScore);
 		Assert.Equal(91, Data.userData.CoinNum);
 
-		ResultSingle result = Show<ResultSingle>();
+		ResultSingle result = Scene.Show<ResultSingle>();
 		Assert.Equal("1", result.roundNumText.text);
-		List<int> shown = CountUp(result.scoreText);
-		Assert.True(shown.Count > 20);
-		Assert.Equal(shown.OrderBy(s => s), shown);
-		Assert.Equal(131, shown.Last());
-		Assert.True(result.newRecordMark.activeSelf && result.nextButton.activeSelf);
+		Assert.True(CountUp(result.scoreText, 131, result.newRecordMark, result.nextButton, result.levelUpMsg).Count > 20);
 		Assert.True(Game.currentSingleSeason.roundInfo[1].isUnlock);
-		Assert.True(result.levelUpMsg.tabs[0].activeSelf);
 
-		GameOverSingle over = Show<GameOverSingle>();
+		GameOverSingle over = Scene.Show<GameOverSingle>();
 		Assert.Equal("131", over.scoreText.text);
 		Assert.Equal("+91", over.bonusCoinText.text);
 		Assert.Equal("91", over.coinText.text);
-		Assert.Equal("131", Show<SingleRoundBestScore>().bestScoreText.text);
-		RoundInfoSingle info = Show<RoundInfoSingle>();
+		Assert.Equal("131", Scene.Show<SingleRoundBestScore>().bestScoreText.text);
+		RoundInfoSingle info = Scene.Show<RoundInfoSingle>();
 		Assert.Equal("50", info.roundTargetScore.text);
 		Assert.Equal("Max level! Clear bonus 100%", info.roundMaxLevelDesc.text);
 		Assert.True(info.msgTab.tabs[0].activeSelf && info.adBtn.activeSelf);
 
 		Assert.True(Data.TryRoundLevelUp());
 		Assert.Equal(0, Game.currentSingleRound.GetClearMissionCount());
-		RoundSingleLvInfo level = Show<RoundSingleLvInfo>();
+		RoundSingleLvInfo level = Scene.Show<RoundSingleLvInfo>();
 		Assert.Equal("2", level.levelNumText.text);
 		Assert.Equal("SCORE x 1.1", level.scoreBonusText.text);
 
 		Data.NextSingleRound();
 		Assert.Same(Game.currentSingleSeason.roundInfo[1], Game.currentSingleRound);
-		Assert.Equal("2", Show<RoundNum>().roundText.text);
+		Assert.Equal("2", Scene.Show<RoundNum>().roundText.text);
 		Scene.NoErrors();
 
 		StartScene.Build(path);
@@ -169,11 +138,11 @@ public class SingleHuntingTests
 		StartRound(DCGameMode.hunting, 0);
 		Assert.Equal(15f, Game.currentTarget.position.z);
 		Assert.Equal("animalTarget", Game.currentTarget.name);
-		RoundHuntingMissionInfo mission = Show<RoundHuntingMissionInfo>();
+		RoundHuntingMissionInfo mission = Scene.Show<RoundHuntingMissionInfo>();
 		Assert.Equal("0", mission.currentBullseyeCountText.text);
 		Assert.Equal("1", mission.reqBullseyeNumText.text);
 
-		float[] shots = Values("14 9 10 5 15 8 7 11 6 3");
+		float[] shots = Scene.Values("14 9 10 5 15 8 7 11 6 3");
 		for (int i = 0; i < shots.Length; i++)
 			Assert.Equal(i < shots.Length - 1 ? 0 : 2, Shoot(shots[i]));
 		Assert.Equal("2", mission.currentBullseyeCountText.text);
@@ -186,20 +155,16 @@ public class SingleHuntingTests
 		Assert.Equal(108, Game.currentHuntingRound.bestScore);
 		Assert.Equal(88, Data.userData.CoinNum);
 
-		ResultHunting result = Show<ResultHunting>();
-		List<int> shown = CountUp(result.scoreText);
-		Assert.Equal(shown.OrderBy(s => s), shown);
-		Assert.Equal(108, shown.Last());
-		Assert.True(result.newRecordMark.activeSelf && result.nextButton.activeSelf);
-		Assert.True(result.levelUpMsg.tabs[0].activeSelf);
+		ResultHunting result = Scene.Show<ResultHunting>();
+		CountUp(result.scoreText, 108, result.newRecordMark, result.nextButton, result.levelUpMsg);
 		Assert.True(Game.currentHuntingSeason.roundInfo[1].isUnlock);
 
-		RoundInfoHunting info = Show<RoundInfoHunting>();
+		RoundInfoHunting info = Scene.Show<RoundInfoHunting>();
 		Assert.Equal("1", info.roundNumText.text);
 		Assert.Equal("60", info.roundTargetScore.text);
-		Assert.Equal("1", Show<RoundHuntingLvInfo>().levelNumText.text);
+		Assert.Equal("1", Scene.Show<RoundHuntingLvInfo>().levelNumText.text);
 		Assert.True(Data.TryRoundLevelUp());
-		Assert.Equal("SCORE x 1.1", Show<RoundHuntingLvInfo>().scoreBonusText.text);
+		Assert.Equal("SCORE x 1.1", Scene.Show<RoundHuntingLvInfo>().scoreBonusText.text);
 		Scene.NoErrors();
 	}
 
@@ -214,7 +179,7 @@ public class SingleHuntingTests
 		Assert.Equal(2, result);
 		Assert.True(DCAchievementManager.Instance.GetAchieveEntityByName("season_1").isComplete);
 		Data.EndRound(true);
-		Assert.False(Show<ResultSingle>().nextButton.activeSelf);
+		Assert.False(Scene.Show<ResultSingle>().nextButton.activeSelf);
 		Assert.True(Game.currentSingleSeason.roundInfo[5].bestScore > 0);
 		Scene.NoErrors();
 	}
@@ -245,7 +210,7 @@ public class SingleHuntingTests
 	{
 		StartRound(mode, 0);
 		int result = -1;
-		foreach (float value in Values(shots))
+		foreach (float value in Scene.Values(shots))
 			result = Shoot(value);
 		Assert.Equal(judged, result);
 		if (result == 0)
@@ -283,7 +248,7 @@ public class SingleHuntingTests
 	public void MissionsCountTheTotalAndTheLastOneOnlyAtTheFinalShot(string shots, string cleared)
 	{
 		StartRound(DCGameMode.single, 0);
-		foreach (float dist in Values(shots))
+		foreach (float dist in Scene.Values(shots))
 			Shoot(dist);
 		Assert.Equal(cleared, string.Concat(Game.currentSingleRound.missonInfo.Select(m => m.isClear ? "T" : "F")));
 
@@ -314,9 +279,9 @@ public class SingleHuntingTests
 	{
 		StartRound(DCGameMode.single, 4);
 		Transform piles = Game.currentTarget;
-		Assert.Equal("10", Show<BonusInfo>().bonusPerPilesText.text);
+		Assert.Equal("10", Scene.Show<BonusInfo>().bonusPerPilesText.text);
 		int down = 0, result = -1;
-		foreach (float num in Values(knocked))
+		foreach (float num in Scene.Values(knocked))
 		{
 			Data.ResetShotEnvData();
 			Data.ShotArrow();
@@ -337,7 +302,7 @@ public class SingleHuntingTests
 			return;
 		Data.EndRound(result == 1);
 		Assert.Equal(down * 10, Data.userData.CoinNum);
-		Assert.Equal(result == 1 ? "5" : "10", Show<BonusInfo>().bonusPerPilesText.text);
+		Assert.Equal(result == 1 ? "5" : "10", Scene.Show<BonusInfo>().bonusPerPilesText.text);
 		Scene.NoErrors();
 	}
 }

@@ -7,27 +7,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class SocialNavigationTests : IDisposable
+public class SocialNavigationTests
 {
-	// The pause depth is static and outlives a scene: every test starts and leaves it at 0.
-	public SocialNavigationTests() => GameControl.pauseDepth = 0;
-	public void Dispose() => GameControl.pauseDepth = 0;
-
-	// A panel under UIAnchor, built inactive so its fields are set before it wakes.
-	static T Panel<T>(string tag = null) where T : Component
-	{
-		GameObject obj = StartScene.Add(StartScene.UIAnchor, typeof(T).Name, tag);
-		obj.SetActive(false);
-		return StartScene.Wire((T)obj.AddComponent(typeof(T)));
-	}
-
-	static DCTab Tab(Component owner)
-	{
-		DCTab tab = StartScene.Add(owner.gameObject, "tab", null, typeof(DCTab)).GetComponent<DCTab>();
-		tab.tabs = new[] { StartScene.Add(tab.gameObject, "0", null), StartScene.Add(tab.gameObject, "1", null) };
-		return tab;
-	}
-
 	// The start of a PNG file, up to its size.
 	static byte[] Png(int width, int height)
 	{
@@ -105,9 +86,7 @@ public class SocialNavigationTests : IDisposable
 	{
 		Scene.Start();
 		GooglePlayManager play = GooglePlayManager.instance;
-		TitleRankSlot slot = Panel<TitleRankSlot>();
-		slot.rankTab = Tab(slot);
-		slot.gameObject.SetActive(true);
+		TitleRankSlot slot = Scene.Show<TitleRankSlot>();
 		Assert.True(slot.rankTab.tabs[1].activeSelf);
 		Assert.Empty(play.leaderboards);
 
@@ -145,9 +124,7 @@ public class SocialNavigationTests : IDisposable
 		Scene.Start();
 		if (signedIn)
 			SocialManager.Instance.SignToSocial();
-		GPLoginUI login = Panel<GPLoginUI>();
-		login.loginState = Tab(login);
-		login.gameObject.SetActive(true);
+		GPLoginUI login = Scene.Show<GPLoginUI>();
 		Assert.Equal(signedIn, login.loginState.tabs[0].activeSelf);
 		Assert.Equal(signedIn, SocialManager.Instance.ShowLeaderboard());
 		Assert.Equal(signedIn, SocialManager.Instance.ShowLeaderboard("leaderboard_duel"));
@@ -301,8 +278,7 @@ public class SocialNavigationTests : IDisposable
 		dlg.ButtonActSelect(0);
 		dlg.ButtonActSelect(1);
 
-		DialogueCost cost = StartScene.Add(StartScene.UIAnchor, "cost", null, typeof(DialogueCost)).GetComponent<DialogueCost>();
-		cost.costControl = StartScene.Add(cost.gameObject, "costControl", null, typeof(DCCostControl)).GetComponent<DCCostControl>();
+		DialogueCost cost = Scene.Show<DialogueCost>();
 		cost.Init("Buy", null, "Sure?", "Yes", "No", new DCCost(DCCostType.gold, 150), picks.Add);
 		Assert.Equal("150", cost.costControl.amountText.text);
 		cost.ButtonActSelect(1);
@@ -349,9 +325,7 @@ public class SocialNavigationTests : IDisposable
 		Scene.Start();
 		ToasterMessage toaster = ToasterMessage.Instance;
 		toaster.SetSimpleMessage("one");
-		MsgTownLvUp lvUp = StartScene.Add(StartScene.Root, "lvUp", null, typeof(MsgTownLvUp)).GetComponent<MsgTownLvUp>();
-		lvUp.nameTab = Tab(lvUp);
-		lvUp.imageTab = Tab(lvUp);
+		MsgTownLvUp lvUp = Scene.Show<MsgTownLvUp>(StartScene.Root);
 		lvUp.Init(1, 2);
 		toaster.SetObject(lvUp.transform);
 		Assert.Equal(2, toaster.storeAnchor.childCount);
@@ -378,9 +352,7 @@ public class SocialNavigationTests : IDisposable
 		UserData saved = DCFileManager.DecryptAndDeserializeFromTextAsset<DCFileData>("data/userData").FileBody as UserData;
 		saved.coinNum = 777;
 		saved.recordData.singleSeasonInfo[0].roundInfo[0].bestScore = 120;
-		DialogueLoad dlg = Panel<DialogueLoad>();
-		dlg.screenLoadTab = Tab(dlg);
-		dlg.gameObject.SetActive(true);
+		DialogueLoad dlg = Scene.Show<DialogueLoad>();
 		dlg.Init(FileUrl(Png(320, 200)), saved);
 		Assert.Equal("777", dlg.goldText.text);
 		Assert.Contains("Single Game</color> : 120", dlg.gameDescText.text);
@@ -394,7 +366,7 @@ public class SocialNavigationTests : IDisposable
 		StartScene.Build(path);
 		Assert.Equal(777, DataClass.Instance.userData.CoinNum);
 		saved.version = 5;
-		Panel<DialogueLoad>().Init(FileUrl(Png(1, 1)), saved);
+		Scene.Add<DialogueLoad>().Init(FileUrl(Png(1, 1)), saved);
 		Assert.Equal("Version Error", AndroidPopUpBase.open[0].title);
 		Scene.NoErrors();
 	}
@@ -450,7 +422,7 @@ public class SocialNavigationTests : IDisposable
 	{
 		Scene.Start();
 		AdManager.Instance.isNativeAd = true;
-		NativeAdManager ad = Panel<NativeAdManager>();
+		NativeAdManager ad = Scene.Add<NativeAdManager>();
 		ad.ShowNativeAD("Title", "Subtitle", FileUrl(Png(64, 8)), FileUrl(Png(300, 250)));
 		Assert.True(ad.gameObject.activeSelf);
 		Assert.Equal(("Title", "Subtitle"), (ad.titleText.text, ad.subTitleText.text));

@@ -11,10 +11,6 @@ public class DCCost
 	public DCCostType type;
 	public ObscuredInt amount;
 
-	public DCCost()
-	{
-	}
-
 	public DCCost(DCCostType type, int amount)
 	{
 		this.type = type;

@@ -10,30 +10,20 @@ public class DCNumberCounting : MonoBehaviour
 	public Text numberText;
 	public float countTime = 0.5f;
 
-	int shownVal, startVal, targetVal;
-	float startTime;
+	int shownVal;
 
 	public int Val
 	{
 		set
 		{
-			startVal = shownVal;
-			targetVal = value;
-			startTime = Time.realtimeSinceStartup;
-			Show();
+			DCAnimation.Stop(gameObject);
+			DCAnimation.AddCountAnim(gameObject, shownVal, value, 20, countTime, Show, null);
 		}
 	}
 
-	void Update()
+	void Show(long val)
 	{
-		if (shownVal != targetVal)
-			Show();
-	}
-
-	void Show()
-	{
-		float t = (countTime <= 0f) ? 1f : (Time.realtimeSinceStartup - startTime) / countTime;
-		shownVal = (t >= 1f) ? targetVal : startVal + (int)((targetVal - startVal) * (double)t);
+		shownVal = (int)val;
 		numberText.text = shownVal.ToString("N0");
 	}
 }

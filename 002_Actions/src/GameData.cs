@@ -80,7 +80,7 @@ public class GameData
 	}
 
 	// The table row of the current round; null outside the season modes.
-	RoundStatData GetRoundStat()
+	public RoundStatData GetRoundStat()
 	{
 		switch (gameMode)
 		{

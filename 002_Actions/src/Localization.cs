@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.Text;
 
 /// <summary>
 /// Text by key, read once from Resources "data/localization": one "key=value" per line, "\n" in a
@@ -28,7 +27,7 @@ public static class Localization
 		if (asset == null)
 			return;
 
-		string[] lines = Encoding.UTF8.GetString(asset.bytes).Split('\n');
+		string[] lines = asset.text.Split('\n');
 		for (int i = 0; i < lines.Length; i++)
 		{
 			string line = lines[i].TrimEnd('\r');

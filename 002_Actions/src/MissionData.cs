@@ -23,16 +23,14 @@ public class MissionData
 	}
 
 	/// <summary>
-	/// Total-score missions take the running total, other missions count bullseyes. OverScore is
-	/// met only on the round's final shot, the others as soon as the count reaches the goal.
+	/// Total-score missions take the running total. OverScore is met only on the round's final
+	/// shot, the others as soon as the count reaches the goal.
 	/// </summary>
 	public void CheckMission(int score, bool bullseye, bool isTotalScore, bool isFinalShot)
 	{
 		MissionOriginalData original = GetOriginal();
 		if (isTotalScore)
 			count = score;
-		else if (bullseye)
-			count++;
 
 		if (count >= original.goal && (isFinalShot || original.missionType != MissionType.OverScore))
 			isClear = true;

@@ -79,10 +79,7 @@ public class PrefabProvider : MonoBehaviour
 	GameObject Open(GameObject obj, string objName, object arg)
 	{
 		obj.name = objName;
-		obj.SetActive(true);
-		DCObject dcObj = obj.GetComponent<DCObject>();
-		if (dcObj != null)
-			dcObj.Startup(arg);
+		GameObjectProvider.Instance.StartupObject(obj, arg);
 		return obj;
 	}
 }

@@ -42,8 +42,7 @@ public class PurchaseHandler
 
 			GoldItemData item = GetItem ();
 			item.state = 0;
-			DataClass.Instance.userData.CoinNum += item.gold;
-			DataClass.Instance.SaveUserData ();
+			SettingData.Instance.AddCoiins (item.gold);
 			onSuccess (item.gold);
 		});
 	}

@@ -8,12 +8,7 @@ public class ScoreUpload
 {
 	public static ScoreUpload Instance = new ScoreUpload ();
 
-	public void UploadScore (int leaderboardId)
-	{
-		UploadScore (leaderboardId, null);
-	}
-
-	public void UploadScore (int leaderboardId, Action<int, int> onRank)
+	public void UploadScore (int leaderboardId, Action<int, int> onRank = null)
 	{
 		UserData userData = DataClass.Instance.userData;
 		int score;

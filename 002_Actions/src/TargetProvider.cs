@@ -16,17 +16,10 @@ public class TargetProvider : MonoBehaviour
 	public float GetTargetDist ()
 	{
 		GameData gameData = DataClass.Instance.gameData;
-		switch (gameData.gameMode) {
-		case DCGameMode.single:
-			return gameData.currentSingleSeason.GetOriginal ().roundStat [gameData.currentRoundNum].targetDist;
-		case DCGameMode.dual:
-			return gameData.currentDualSeason.GetOriginal ().roundStat [gameData.currentRoundNum].targetDist;
-		case DCGameMode.hunting:
-			return gameData.currentHuntingSeason.GetOriginal ().roundStat [gameData.currentRoundNum].targetDist;
-		case DCGameMode.friend:
-			return friendTargetDist;
-		}
-		return eliteTargetDist;
+		RoundStatData stat = gameData.GetRoundStat ();
+		if (stat != null)
+			return stat.targetDist;
+		return gameData.gameMode == DCGameMode.friend ? friendTargetDist : eliteTargetDist;
 	}
 
 	public void TargetReset ()

@@ -8,14 +8,14 @@ using UnityEngine;
 
 public static class BillingStore
 {
-    /// <summary>Host setting: the billing service is set up (false: no store connection).</summary>
-    public static bool isConnected = true;
+    /// <summary>The billing service is set up.</summary>
+    public const bool isConnected = true;
     /// <summary>Host-facing: every request and its answer, e.g. "purchase coin_01 unpaid".</summary>
     public static readonly List<string> log = new List<string>();
     static readonly List<string> owned = new List<string>();
     static bool payNext;
 
-    static BillingStore() { Engine.OnReset += () => { isConnected = true; payNext = false; owned.Clear(); log.Clear(); }; }
+    static BillingStore() { Engine.OnReset += () => { payNext = false; owned.Clear(); log.Clear(); }; }
 
     /// <summary>Test-facing: the player pays for the next purchase.</summary>
     public static void PayNextPurchase() { payNext = true; }

@@ -22,12 +22,12 @@ public static class AN_Log
 
 public static class AndroidSocialGate
 {
-    public static void StartShareIntent(string caption, string message, string packageNamePattern = "")
+    public static void StartShareIntent(string caption, string message)
     {
         AN_Log.Add("share " + caption + ": " + message);
     }
 
-    public static void StartShareIntent(string caption, string message, Texture2D texture, string packageNamePattern = "")
+    public static void StartShareIntent(string caption, string message, Texture2D texture)
     {
         AN_Log.Add("share with picture " + caption + ": " + message);
     }
@@ -52,24 +52,21 @@ public class AN_PlusButton
     public void SetGravity(TextAnchor anchor) { AN_Log.Add("plus button gravity " + anchor); }
     public void Show() { IsShowing = true; AN_Log.Add("plus button shown " + url); }
     public void Hide() { IsShowing = false; AN_Log.Add("plus button hidden"); }
-    /// <summary>Host-facing: the player taps the button.</summary>
-    public void Click() { if (ButtonClicked != null) ButtonClicked(); }
 }
 
-public enum AndroidDialogResult { YES, NO, RATED, REMIND, DECLINED, CLOSED }
+public enum AndroidDialogResult { YES, NO, RATED, REMIND, DECLINED }
 
 public abstract class AndroidPopUpBase
 {
     /// <summary>Host-facing: the pop-ups waiting for an answer, oldest first.</summary>
     public static readonly List<AndroidPopUpBase> open = new List<AndroidPopUpBase>();
     static AndroidPopUpBase() { Engine.OnReset += open.Clear; }
-    public string title, message;
+    public string title;
     public event Action<AndroidDialogResult> ActionComplete;
 
     protected static T Open<T>(T popup, string title, string message) where T : AndroidPopUpBase
     {
         popup.title = title;
-        popup.message = message;
         open.Add(popup);
         AN_Log.Add(typeof(T).Name + " " + title + ": " + message);
         return popup;
@@ -90,7 +87,7 @@ public class AndroidDialog : AndroidPopUpBase
     public static AndroidDialog Create(string title, string message) { return Open(new AndroidDialog(), title, message); }
 }
 
-/// <summary>One button, answered with CLOSED.</summary>
+/// <summary>One button.</summary>
 public class AndroidMessage : AndroidPopUpBase
 {
     public static AndroidMessage Create(string title, string message) { return Open(new AndroidMessage(), title, message); }

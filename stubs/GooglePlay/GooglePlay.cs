@@ -1,5 +1,5 @@
 // Stands in for the Android Native plug-in's Google Play Games part: SA_Singleton, the connection
-// (signed in as soon as the game asks to connect, unless the host refuses sign-in), achievements
+// (signed in as soon as the game asks to connect), achievements
 // (unlock, increment, reveal, with ActionAchievementUpdated), leaderboards that keep submitted
 // scores and rank the player from them, and the player. Answers come at once, on the caller's
 // frame. Service data lives on the singletons, so clearing the scene starts a fresh service.
@@ -40,27 +40,18 @@ public class GP_AchievementResult : GooglePlayResult
 
 public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 {
-    /// <summary>Host setting: sign-in is refused (the player cancels it).</summary>
-    public static bool signInRefused;
     public static Action<GooglePlayResult> ActionConnectionResultReceived = delegate { };
     GPConnectionState current;
 
-    static GooglePlayConnection() { Engine.OnReset += () => { signInRefused = false; ActionConnectionResultReceived = delegate { }; }; }
+    static GooglePlayConnection() { Engine.OnReset += () => { ActionConnectionResultReceived = delegate { }; }; }
 
     public static GPConnectionState state { get { return instance.current; } }
 
     public void Connect()
     {
-        current = signInRefused ? GPConnectionState.STATE_DISCONNECTED : GPConnectionState.STATE_CONNECTED;
-        if (!signInRefused)
-            GooglePlayManager.instance.player = new GooglePlayerTemplate(GooglePlayManager.playerName);
-        ActionConnectionResultReceived(new GooglePlayResult(!signInRefused));
-    }
-
-    public void Disconnect()
-    {
-        current = GPConnectionState.STATE_DISCONNECTED;
-        GooglePlayManager.instance.player = null;
+        current = GPConnectionState.STATE_CONNECTED;
+        GooglePlayManager.instance.player = new GooglePlayerTemplate("Player");
+        ActionConnectionResultReceived(new GooglePlayResult(true));
     }
 
     internal static bool Connected { get { return state == GPConnectionState.STATE_CONNECTED; } }
@@ -89,8 +80,6 @@ public class GPAchievement
 
 public class GooglePlayManager : SA_Singleton<GooglePlayManager>
 {
-    /// <summary>Host setting: the signed-in player's name.</summary>
-    public static string playerName = "Player";
     public static Action<GP_AchievementResult> ActionAchievementUpdated = delegate { };
     public static Action<GooglePlayResult> ActionAchievementsLoaded = delegate { };
     public static Action<GooglePlayResult> ActionLeaderboardsLoaded = delegate { };
@@ -99,7 +88,6 @@ public class GooglePlayManager : SA_Singleton<GooglePlayManager>
     {
         Engine.OnReset += () =>
         {
-            playerName = "Player";
             ActionAchievementUpdated = delegate { };
             ActionAchievementsLoaded = ActionLeaderboardsLoaded = delegate { };
         };

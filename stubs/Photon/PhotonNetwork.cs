@@ -27,7 +27,7 @@ public static class PhotonNetwork
     public static string server { get; private set; }
     /// <summary>The room created, or null when in none.</summary>
     public static Room room { get; private set; }
-    public static PhotonPlayer player = new PhotonPlayer("");
+    public static readonly PhotonPlayer player = new PhotonPlayer("");
     /// <summary>Host-settable: the other players in the room.</summary>
     public static PhotonPlayer[] otherPlayers = new PhotonPlayer[0];
     /// <summary>Players whose objects were destroyed, in call order.</summary>
@@ -39,7 +39,6 @@ public static class PhotonNetwork
         {
             Disconnect();
             gameVersion = server = null;
-            player = new PhotonPlayer("");
             destroyedPlayerObjects.Clear();
             PlayMakerPhotonProxy.lastAuthenticationFailed = false;
             PlayMakerPhotonProxy.lastAuthenticationDebugMessage = null;

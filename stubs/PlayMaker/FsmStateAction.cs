@@ -28,10 +28,9 @@ namespace HutongGames.PlayMaker
 
     public abstract class NamedVariable
     {
-        public string Name = "";
         public bool UseVariable { get; set; }
-        /// <summary>True when set to use a variable but none is named.</summary>
-        public bool IsNone { get { return UseVariable && string.IsNullOrEmpty(Name); } }
+        /// <summary>True when set to use a variable: none is ever named here.</summary>
+        public bool IsNone { get { return UseVariable; } }
     }
 
     public class FsmString : NamedVariable

@@ -26,7 +26,7 @@ namespace HutongGames.PlayMaker
     public class Fsm
     {
         string active = "", previous = "";
-        // (state, event) -> state; a null state is a global transition.
+        // (state, event) -> state
         readonly Dictionary<(string, string), string> transitions = new Dictionary<(string, string), string>();
 
         public string ActiveStateName
@@ -35,7 +35,7 @@ namespace HutongGames.PlayMaker
             set { previous = active; active = value ?? ""; }
         }
 
-        /// <summary>Host-facing: the scene FSM's transition on an event (fromState null = global).</summary>
+        /// <summary>Host-facing: the scene FSM's transition on an event.</summary>
         public void AddTransition(string fromState, string eventName, string toState)
         {
             transitions[(fromState, eventName)] = toState;
@@ -44,7 +44,7 @@ namespace HutongGames.PlayMaker
         internal void Event(string eventName)
         {
             string to;
-            if (transitions.TryGetValue((active, eventName), out to) || transitions.TryGetValue((null, eventName), out to))
+            if (transitions.TryGetValue((active, eventName), out to))
                 ActiveStateName = to;
         }
 

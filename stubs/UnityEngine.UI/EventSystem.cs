@@ -1,10 +1,8 @@
-// Stands in for Unity's EventSystem, UIBehaviour, PointerEventData and RaycastResult; the host lists the UI objects' screen rects that catch the pointer.
+// Stands in for Unity's EventSystem, PointerEventData and RaycastResult; the host lists the UI objects' screen rects that catch the pointer.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
 {
-    public abstract class UIBehaviour : MonoBehaviour { }
-
     public class PointerEventData
     {
         public PointerEventData(EventSystem eventSystem) { }
@@ -14,10 +12,9 @@ namespace UnityEngine.EventSystems
     public struct RaycastResult
     {
         public GameObject gameObject;
-        public Vector2 screenPosition;
     }
 
-    public class EventSystem : UIBehaviour
+    public class EventSystem : MonoBehaviour
     {
         static readonly List<EventSystem> systems = new List<EventSystem>();
 
@@ -44,7 +41,7 @@ namespace UnityEngine.EventSystems
             {
                 (GameObject go, Rect r) = uiRects[i];
                 if (go != null && go.activeInHierarchy && r.Contains(eventData.position))
-                    raycastResults.Add(new RaycastResult { gameObject = go, screenPosition = eventData.position });
+                    raycastResults.Add(new RaycastResult { gameObject = go });
             }
         }
 

@@ -1,4 +1,4 @@
-// Stands in for Unity's uGUI components: Graphic, Text, Image, Selectable, Button, Slider, ScrollRect and the layout groups (state only, no drawing).
+// Stands in for Unity's uGUI components: Graphic, Text, Image, Button, Slider, ScrollRect and HorizontalLayoutGroup (state only, no drawing).
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -6,21 +6,18 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
-    public abstract class Graphic : UIBehaviour
+    public abstract class Graphic : MonoBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
         public RectTransform rectTransform => transform as RectTransform;
-        public virtual void SetNativeSize() { }
     }
 
-    public abstract class MaskableGraphic : Graphic { }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         public virtual string text { get; set; } = "";
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
         float fill = 1f;
         public Sprite sprite { get; set; }
@@ -28,7 +25,7 @@ namespace UnityEngine.UI
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
 
         // As in Unity: the sprite's pixel size at the canvas' 100 reference pixels per unit.
-        public override void SetNativeSize()
+        public void SetNativeSize()
         {
             if (sprite == null || rectTransform == null) return;
             float k = 100f / sprite.pixelsPerUnit;
@@ -36,13 +33,9 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Selectable : UIBehaviour
+    public class Button : MonoBehaviour
     {
         public bool interactable { get; set; } = true;
-    }
-
-    public class Button : Selectable
-    {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         [field: NonSerialized] public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
 
@@ -53,25 +46,21 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Slider : Selectable
+    public class Slider : MonoBehaviour
     {
         float v;
-        public float minValue { get; set; } = 0f;
-        public float maxValue { get; set; } = 1f;
-        public float value { get => v; set => v = Mathf.Clamp(value, minValue, maxValue); }
+        public float value { get => v; set => v = Mathf.Clamp01(value); }
     }
 
     [RequireComponent(typeof(RectTransform))]
-    public class ScrollRect : UIBehaviour
+    public class ScrollRect : MonoBehaviour
     {
         public Vector2 velocity { get; set; }
     }
 
     [RequireComponent(typeof(RectTransform))]
-    public abstract class HorizontalOrVerticalLayoutGroup : UIBehaviour
+    public class HorizontalLayoutGroup : MonoBehaviour
     {
         public float spacing { get; set; }
     }
-
-    public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
 }

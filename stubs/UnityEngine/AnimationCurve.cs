@@ -19,14 +19,7 @@ namespace UnityEngine
     {
         Keyframe[] k = new Keyframe[0];
         public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        public Keyframe[] keys
-        {
-            get => (Keyframe[])k.Clone();
-            set { k = (Keyframe[])(value ?? new Keyframe[0]).Clone(); Array.Sort(k, (a, b) => a.time.CompareTo(b.time)); }
-        }
-        public int length => k.Length;
+        public AnimationCurve(params Keyframe[] keys) { k = keys; }
 
         public static AnimationCurve Linear(float t0, float v0, float t1, float v1)
         {

@@ -4,7 +4,7 @@ namespace UnityEngine
     public sealed class Camera : Behaviour
     {
         public bool orthographic;
-        public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f, farClipPlane = 1000f;
+        public float orthographicSize = 5f, fieldOfView = 60f, nearClipPlane = 0.3f;
 
         public static Camera main
         {
@@ -41,12 +41,6 @@ namespace UnityEngine
         {
             Vector2 h = Half(v.z);
             return transform.position + transform.rotation * new Vector3((v.x - 0.5f) * 2 * h.x, (v.y - 0.5f) * 2 * h.y, v.z);
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            Vector3 v = WorldToViewportPoint(p);
-            return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
         }
 
         public Vector3 ScreenToWorldPoint(Vector3 s) => ViewportToWorldPoint(new Vector3(s.x / pixelWidth, s.y / pixelHeight, s.z));

@@ -25,7 +25,6 @@ namespace UnityEngine
         // Every Debug line and every exception thrown by a message or coroutine (Unity logs and goes on).
         public static readonly List<string> Log = new List<string>();
         public static readonly List<Exception> Exceptions = new List<Exception>();
-        public static bool Echo = true;
 
         // One frame: Starts, physics step, Updates, coroutines, LateUpdates, end-of-frame
         // coroutines, deferred destroys, then the input's one-frame states end.
@@ -93,23 +92,11 @@ namespace UnityEngine
 
         public static void SendApplicationPause(bool paused) => SendAll("OnApplicationPause", paused);
 
-        public static void SendApplicationQuit()
+        static void SendApplicationQuit()
         {
             if (quitSent) return;
             quitSent = true;
             SendAll("OnApplicationQuit");
-        }
-
-        // A scene change: destroys the root objects not kept by DontDestroyOnLoad (prefabs stay),
-        // lets the host build the new scene, then sends OnLevelWasLoaded(index).
-        public static void LoadLevel(string name, int index = 0, Action buildScene = null)
-        {
-            Application.isLoadingLevel = true;
-            foreach (GameObject g in objects.Where(g => g.transform.parent == null && !g.keepOnLoad && !g.prefab).ToList()) DestroyNow(g);
-            Application.loadedLevelName = name;
-            buildScene?.Invoke();
-            Application.isLoadingLevel = false;
-            SendAll("OnLevelWasLoaded", index);
         }
 
         // A prefab asset: its components get serializer defaults but no messages until instantiated.
@@ -196,7 +183,7 @@ namespace UnityEngine
         {
             string line = prefix + (message ?? "Null");
             Log.Add(line);
-            if (Echo) Console.WriteLine(line);
+            Console.WriteLine(line);
         }
 
         // Unity message methods: public or private, the most derived declaration wins.
@@ -213,7 +200,7 @@ namespace UnityEngine
         {
             try
             {
-                if (mi.Invoke(m, args) is IEnumerator routine) m.StartCoroutine(routine);
+                mi.Invoke(m, args);
             }
             catch (TargetInvocationException e) { Report(e.InnerException); }
             catch (ArgumentException e) { Report(new ArgumentException("Failed to call function " + mi.Name + " of class " + m.GetType().Name, e)); }
@@ -294,7 +281,7 @@ namespace UnityEngine
                     else continue;
                     f.SetValue(obj, v);
                 }
-                if (IsComposite(t) && depth < 7 && !t.IsPrimitive && t.Assembly != stubs)
+                if (IsComposite(t) && depth < 7 && t.Assembly != stubs)
                 {
                     Defaults(v, depth + 1);
                     if (t.IsValueType) f.SetValue(obj, v);
@@ -305,13 +292,7 @@ namespace UnityEngine
         internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject src = original as GameObject ?? (original as Component)?.gameObject;
-            if (src == null)
-            {
-                Object copy = original.Copy();
-                copy.name = original.name + "(Clone)";
-                return copy;
-            }
+            GameObject src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject root = Tree(src, null, map);
             foreach (KeyValuePair<object, object> p in map.ToList())
@@ -325,7 +306,7 @@ namespace UnityEngine
 
         static GameObject Tree(GameObject s, Transform parent, Dictionary<object, object> map)
         {
-            var g = new GameObject(s.name) { tag = s.tag, layer = s.layer, active = s.active };
+            var g = new GameObject(s.name) { tag = s.tag, active = s.active };
             if (s.transform.GetType() != typeof(Transform)) g.transform.ReplaceWith((Transform)Activator.CreateInstance(s.transform.GetType(), true));
             g.transform.CopyFrom(s.transform);
             if (parent != null) g.transform.SetParent(parent, false);
@@ -380,21 +361,19 @@ namespace UnityEngine
         static float scale = 1f;
         public static float time => (float)t;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup => (float)real;
-        public static int frameCount { get; private set; }
+        internal static int frameCount { get; private set; }
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
             deltaTime = dt * scale;
             t += deltaTime;
             real += dt;
         }
 
-        internal static void Reset() { t = real = 0; scale = 1f; deltaTime = unscaledDeltaTime = 0; frameCount = 0; }
+        internal static void Reset() { t = real = 0; scale = 1f; deltaTime = 0; frameCount = 0; }
     }
 
     public static class Application
@@ -402,10 +381,10 @@ namespace UnityEngine
         static string dataPath = Path.Combine(Path.GetTempPath(), "unity-standin-" + Environment.ProcessId);
         // A real folder; the host sets it (the default is a per-process temporary folder).
         public static string persistentDataPath { get { Directory.CreateDirectory(dataPath); return dataPath; } set => dataPath = value; }
-        public static string loadedLevelName { get; set; } = "";
-        public static bool isLoadingLevel { get; set; }
+        public static string loadedLevelName => "";
+        public static bool isLoadingLevel => false;
         public static bool isEditor { get; set; }
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+        public static RuntimePlatform platform => RuntimePlatform.Android;
 
         public static void Quit()
         {
@@ -415,18 +394,12 @@ namespace UnityEngine
 
         public static void OpenURL(string url) => Debug.Log("Application.OpenURL: " + url);
 
-        internal static void Reset()
-        {
-            loadedLevelName = "";
-            isLoadingLevel = isEditor = false;
-            platform = RuntimePlatform.Android;
-        }
+        internal static void Reset() => isEditor = false;
     }
 
     public static class Debug
     {
         public static void Log(object message) => Engine.Write("", message);
-        public static void LogWarning(object message) => Engine.Write("Warning: ", message);
         public static void LogError(object message) => Engine.Write("Error: ", message);
     }
 
@@ -437,16 +410,14 @@ namespace UnityEngine
         public string text => new StreamReader(new MemoryStream(data)).ReadToEnd();
     }
 
-    // Text assets from the Resources folder beside the game assembly; the path may omit the extension.
+    // Text assets from the Resources folder beside the game assembly; the path omits the extension.
     public static class Resources
     {
-        public static Object Load(string path) => Load(path, typeof(Object));
         public static Object Load(string path, Type systemTypeInstance)
         {
             string full = Path.Combine(AppContext.BaseDirectory, "Resources", path), dir = Path.GetDirectoryName(full);
-            string file = File.Exists(full) ? full
-                : Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(full) + ".*").OrderBy(f => f).FirstOrDefault() : null;
-            if (file == null || !systemTypeInstance.IsAssignableFrom(typeof(TextAsset))) return null;
+            string file = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(full) + ".*").OrderBy(f => f).FirstOrDefault() : null;
+            if (file == null) return null;
             return new TextAsset { name = Path.GetFileNameWithoutExtension(file), data = File.ReadAllBytes(file) };
         }
     }

@@ -4,15 +4,15 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None = 0, Escape = 27 }
-    public enum RuntimePlatform { WindowsEditor = 7, Android = 11, LinuxEditor = 16 }
+    public enum KeyCode { Escape = 27 }
+    public enum RuntimePlatform { Android }
 
     public struct Touch
     {
         public Touch(int fingerId, Vector2 position, TouchPhase phase) { this.fingerId = fingerId; this.position = position; this.phase = phase; }
-        public int fingerId { get; set; }
-        public Vector2 position { get; set; }
-        public TouchPhase phase { get; set; }
+        public int fingerId { get; }
+        public Vector2 position { get; }
+        public TouchPhase phase { get; }
     }
 
     // The host sets mousePosition, calls PressMouse/ReleaseMouse, PressKey and SetTouches before a
@@ -43,7 +43,7 @@ namespace UnityEngine
             if (list.Length > 0) mousePosition = list[0].position;
         }
 
-        public static void EndFrame()
+        internal static void EndFrame()
         {
             for (int i = 0; i < 3; i++) down[i] = up[i] = false;
             keysDown.Clear();
@@ -56,7 +56,7 @@ namespace UnityEngine
             list = next.ToArray();
         }
 
-        public static void Reset()
+        internal static void Reset()
         {
             EndFrame();
             for (int i = 0; i < 3; i++) held[i] = false;
@@ -65,11 +65,11 @@ namespace UnityEngine
         }
     }
 
-    // Defaults describe a portrait 1080x1920 phone at 480 dpi; the host may change them.
+    // A portrait 1080x1920 phone at 480 dpi.
     public static class Screen
     {
-        public static int width { get; set; } = 1080;
-        public static int height { get; set; } = 1920;
-        public static float dpi { get; set; } = 480f;
+        public static int width => 1080;
+        public static int height => 1920;
+        public static float dpi => 480f;
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's MonoBehaviour and its coroutines (Coroutine, YieldInstruction, WaitForSeconds,
-// WaitForEndOfFrame) and for WWW, which fetches file:// and http(s):// URLs for real.
+// Stand-in for Unity's MonoBehaviour and its coroutines (Coroutine, WaitForSeconds, WaitForEndOfFrame)
+// and for WWW, which fetches file:// and http(s):// URLs for real.
 using System;
 using System.Collections;
 using System.IO;
@@ -29,24 +29,21 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(Coroutine routine) => routine?.Stop();
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in Engine.coroutines.Where(c => c.owner == (object)this).ToList()) c.Stop();
         }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
@@ -59,7 +56,7 @@ namespace UnityEngine
         internal void Stop() { done = true; Engine.coroutines.Remove(this); }
 
         // null and anything unknown wait one frame; WaitForSeconds counts scaled time; WWW waits for
-        // its request; a Coroutine or nested IEnumerator waits until that routine ends.
+        // its request; a Coroutine waits until that routine ends.
         internal void Step()
         {
             bool more;
@@ -71,7 +68,6 @@ namespace UnityEngine
             readyFrame = Time.frameCount + 1;
             if (wait is WaitForSeconds w) until = Time.time + w.seconds;
             else if (wait is WaitForEndOfFrame && Engine.beforeEnd) readyFrame = Time.frameCount;
-            else if (wait is IEnumerator e) wait = owner.StartCoroutine(e);
             if (wait is Coroutine c && !c.done) waitingFor = c;
         }
 
@@ -118,16 +114,14 @@ namespace UnityEngine
             return await r.Content.ReadAsByteArrayAsync();
         }
 
-        public bool isDone => task.IsCompleted;
-        public string error => task.IsFaulted ? task.Exception.InnerException.Message : null;
-        public byte[] bytes => task.IsCompletedSuccessfully ? task.Result : new byte[0];
+        internal bool isDone => task.IsCompleted;
         // Data that is not a PNG or JPEG image gives Unity's 8x8 placeholder.
         public Texture2D texture
         {
             get
             {
                 var t = new Texture2D(8, 8);
-                t.LoadImage(bytes);
+                t.LoadImage(task.IsCompletedSuccessfully ? task.Result : null);
                 return t;
             }
         }

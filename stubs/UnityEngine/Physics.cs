@@ -1,11 +1,10 @@
-// Stands in for Unity's Physics, Collider, BoxCollider, SphereCollider and Rigidbody.
+// Stands in for Unity's Physics, Collider, BoxCollider and Rigidbody.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
 
         public Rigidbody attachedRigidbody
@@ -26,7 +25,7 @@ namespace UnityEngine
         private protected virtual bool HitLocal(Vector3 o, Vector3 d, out float t) { t = 0; return false; }
 
         // A ray starting inside the collider does not hit it, as in Unity.
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        internal bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
             Vector3 o = transform.InverseTransformPoint(ray.origin);
@@ -66,21 +65,6 @@ namespace UnityEngine
         }
     }
 
-    public class SphereCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-
-        private protected override bool HitLocal(Vector3 o, Vector3 d, out float t)
-        {
-            Vector3 oc = o - center;
-            float a = Vector3.Dot(d, d), b = 2 * Vector3.Dot(d, oc), c = Vector3.Dot(oc, oc) - radius * radius;
-            float disc = b * b - 4 * a * c;
-            t = disc < 0 ? -1 : (-b - Mathf.Sqrt(disc)) / (2 * a);
-            return t >= 0;
-        }
-    }
-
     // Simulate moves non-kinematic bodies by their velocity (and gravity) and sends
     // OnTriggerEnter when a body's path enters a collider and one of the two is a trigger.
     public class Rigidbody : Component
@@ -92,13 +76,13 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+        static readonly Vector3 gravity = new Vector3(0, -9.81f, 0);
 
         static List<RaycastHit> HitsAlong(Ray ray, float maxDistance)
         {
             var hits = new List<RaycastHit>();
             foreach (Collider c in Object.FindObjectsOfType<Collider>())
-                if (c.enabled && c.Raycast(ray, out RaycastHit h, maxDistance)) hits.Add(h);
+                if (c.Raycast(ray, out RaycastHit h, maxDistance)) hits.Add(h);
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));
             return hits;
         }
@@ -113,7 +97,7 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
             => Raycast(new Ray(origin, direction), out hitInfo, maxDistance);
 
-        public static void Simulate(float step)
+        internal static void Simulate(float step)
         {
             foreach (Rigidbody rb in Object.FindObjectsOfType<Rigidbody>())
             {
@@ -121,7 +105,7 @@ namespace UnityEngine
                 if (rb.useGravity) rb.velocity += gravity * step;
                 Vector3 from = rb.transform.position, move = rb.velocity * step;
                 rb.transform.position = from + move;
-                Collider own = rb.GetComponentInChildren<Collider>();
+                Collider own = rb.gameObject.GetComponentInChildren<Collider>();
                 if (own == null || move.sqrMagnitude == 0) continue;
                 foreach (RaycastHit h in HitsAlong(new Ray(from, move), move.magnitude))
                 {

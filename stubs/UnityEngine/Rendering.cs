@@ -1,4 +1,4 @@
-// Stands in for Unity's Animator, Canvas, Texture, Texture2D, Sprite, Font and TextAnchor (blank assets, no drawing).
+// Stands in for Unity's Animator, Canvas, Texture2D, Sprite, Font and TextAnchor (blank assets, no drawing).
 using System;
 using System.Collections.Generic;
 
@@ -8,9 +8,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         [NonSerialized] public List<string> played = new List<string>();
-        [NonSerialized] public List<string> triggers = new List<string>();
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => played.Add(stateName);
-        public void SetTrigger(string name) => triggers.Add(name);
+        public void SetTrigger(string name) => played.Add(name);
     }
 
     public sealed class Canvas : Behaviour
@@ -18,18 +17,14 @@ namespace UnityEngine
         public bool pixelPerfect;
     }
 
-    public class Texture : Object
+    public class Texture2D : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
-    }
-
-    public class Texture2D : Texture
-    {
+        public int width { get; private set; }
+        public int height { get; private set; }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
 
         // Reads the size from PNG or JPEG data; other data gives Unity's 8x8 placeholder and false.
-        public bool LoadImage(byte[] data)
+        internal bool LoadImage(byte[] data)
         {
             int w = 0, h = 0;
             int Be16(int i) => data[i] << 8 | data[i + 1];
@@ -58,14 +53,13 @@ namespace UnityEngine
     {
         public Texture2D texture { get; private set; }
         public Rect rect { get; private set; }
-        public Vector2 pivot { get; private set; }
         public float pixelsPerUnit { get; private set; } = 100f;
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-            => new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+            => new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit };
     }
 
     public class Font : Object { }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { MiddleLeft }
 }

@@ -1,22 +1,19 @@
 // Stand-in for Unity's Transform and RectTransform: the hierarchy in sibling order and local
 // position/rotation/scale composed into world space; Euler angles read back in [0, 360).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         Transform up;
         internal readonly List<Transform> children = new List<Transform>();
         Vector3 lp = Vector3.zero, ls = Vector3.one;
         Quaternion lr = Quaternion.identity;
 
-        internal Transform Root => up == null ? this : up.Root;
         public Transform parent { get => up; set => SetParent(value); }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public void SetAsLastSibling()
         {
@@ -49,8 +46,8 @@ namespace UnityEngine
         public Vector3 localScale { get => ls; set => ls = value; }
         public Vector3 position { get => up == null ? lp : up.TransformPoint(lp); set => lp = up == null ? value : up.InverseTransformPoint(value); }
         public Quaternion rotation { get => up == null ? lr : up.rotation * lr; set => lr = up == null ? value : Quaternion.Inverse(up.rotation) * value; }
-        public Vector3 eulerAngles { get => Wrap(rotation.eulerAngles); set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => Wrap(lr.eulerAngles); set => lr = Quaternion.Euler(value); }
+        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 localEulerAngles { get => lr.eulerAngles; set => lr = Quaternion.Euler(value); }
         public Vector3 forward => rotation * Vector3.forward;
         internal Vector3 lossyScale => up == null ? ls : Vector3.Scale(up.lossyScale, ls);
 
@@ -75,8 +72,6 @@ namespace UnityEngine
 
         static float D(float a, float b) => b == 0 ? 0 : a / b;
         static Vector3 Div(Vector3 a, Vector3 b) => new Vector3(D(a.x, b.x), D(a.y, b.y), D(a.z, b.z));
-        static float W(float a) { a %= 360f; if (a < 0) a += 360f; return a >= 360f ? 0 : a; }
-        static Vector3 Wrap(Vector3 e) => new Vector3(W(e.x), W(e.y), W(e.z));
 
         internal virtual void CopyFrom(Transform s) { lp = s.lp; lr = s.lr; ls = s.ls; }
 

@@ -2,20 +2,16 @@
 // rotates it over "time" seconds of game time, one step per frame, with the chosen easing; Stop
 // removes the tweens running on a GameObject.
 using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
     public enum EaseType { easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic, linear }
 
-    static readonly List<iTween> running = new List<iTween>();
     bool rotate, isLocal;
     Vector3 from, to;
     float duration, elapsed;
     EaseType ease;
-
-    static iTween() { Engine.OnReset += running.Clear; }
 
     public static Hashtable Hash(params object[] args)
     {
@@ -31,17 +27,10 @@ public class iTween : MonoBehaviour
 
     public static void Stop(GameObject target)
     {
-        for (int i = running.Count - 1; i >= 0; i--)
+        foreach (iTween t in target.GetComponents<iTween>())
         {
-            if (running[i] == null || running[i].gameObject == target)
-            {
-                if (running[i] != null)
-                {
-                    running[i].enabled = false;
-                    Destroy(running[i]);
-                }
-                running.RemoveAt(i);
-            }
+            t.enabled = false;
+            Destroy(t);
         }
     }
 
@@ -51,10 +40,9 @@ public class iTween : MonoBehaviour
         t.rotate = rotate;
         t.isLocal = args["islocal"] is bool b && b;
         t.to = (Vector3)args[rotate ? "rotation" : "position"];
-        t.duration = args["time"] is float f ? f : 1f;
-        t.ease = args["easeType"] is EaseType e ? e : EaseType.easeOutQuad;
+        t.duration = (float)args["time"];
+        t.ease = (EaseType)args["easeType"];
         t.from = t.Read();
-        running.Add(t);
     }
 
     Vector3 Read()
@@ -79,10 +67,7 @@ public class iTween : MonoBehaviour
         else if (isLocal) tr.localPosition = v;
         else tr.position = v;
         if (p >= 1f)
-        {
-            running.Remove(this);
             Destroy(this);
-        }
     }
 
     static float Ease(EaseType e, float t)
