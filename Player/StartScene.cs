@@ -18,7 +18,9 @@ public static class StartScene
 	public static GameObject Root, UIAnchor, Storyboard, MainFsm;
 
 	/// <summary>
-	/// Clears the engine, builds the scene on the data folder, wakes it and calls DataInit.
+	/// Clears the engine, builds the scene on the data folder, wakes it, plays one frame so the
+	/// scene's Start messages run (DCAchievementManager sets its Instance there), then calls
+	/// DataInit as the start FSM does.
 	/// </summary>
 	public static GameObject Build(string dataPath)
 	{
@@ -99,6 +101,7 @@ public static class StartScene
 		prefabs.prefabList[3].GetComponent<ArrowMove>().hitEvent = "HIT";
 
 		Root.SetActive(true);
+		Engine.Frame();
 		DataClass.Instance.DataInit();
 		return Root;
 	}

@@ -60,6 +60,38 @@ public class BootTests
 		Engine.Run(1);
 		Assert.Equal(1234, DataClass.Instance.userData.CoinNum);
 		Assert.Equal(3, DCAchievementManager.Instance.GetAchieveEntityByName("beating_rivalry").currentStep);
+
+		// Progress made after a restart is saved too.
+		SocialManager.Instance.SignToSocial();
+		DCAchievementManager.Instance.GetAchieveEntityByName("beating_rivalry").Increase(4);
+		DCAchievementManager.Instance.GetAchieveEntityByName("lucky_number").Increase(1);
+		DCAchievementManager.Instance.SaveAchiveListData();
+		StartScene.Build(path);
+		Engine.Run(1);
+		Assert.Equal(7, DCAchievementManager.Instance.GetAchieveEntityByName("beating_rivalry").currentStep);
+		Assert.True(DCAchievementManager.Instance.GetAchieveEntityByName("lucky_number").isComplete);
+		Scene.NoErrors();
+	}
+
+	[Fact]
+	public void AReturnOnTheNextDayAdvancesTheAttendanceStreakToThreeAndSeven()
+	{
+		string path = Scene.Start();
+		foreach (int count in new[] { 2, 6 })
+		{
+			DataClass.Instance.userData.lastAttendanceDate = DateTime.Today.AddDays(-1).ToOADate();
+			DataClass.Instance.userData.attendanceCount = count;
+			DataClass.Instance.SaveUserData();
+
+			// A new process: no achievement manager has started yet.
+			DCAchievementManager.Instance = null;
+			StartScene.Build(path);
+			UserData save = DataClass.Instance.userData;
+			Assert.Equal(count + 1, (int)save.attendanceCount);
+			Assert.True(save.attRewardGetTable[count]);
+			// Not signed in, the attendance achievements do not count.
+			Assert.Equal(0, DCAchievementManager.Instance.GetAchieveEntityByName(count == 2 ? "unremitting_efforts" : "great_effort").currentStep);
+		}
 		Scene.NoErrors();
 	}
 

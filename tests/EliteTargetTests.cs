@@ -212,6 +212,25 @@ public class EliteTargetTests
 		public void Dispose() { udp.Dispose(); }
 	}
 
+	[Fact]
+	public void WithoutATimeServerTheBetterRunOfTheDayStaysTheDailyBest()
+	{
+		Scene.Start();
+		StartRun();
+		Assert.Equal(0, Shoot(0.01f, 0.5f));
+		Assert.Equal(1, Shoot(0.9f, 0.5f));
+		Data.EndRound(false);
+		int best = Data.userData.eliteTargetGameData.DailyBestScore;
+		Assert.True(best > 9);
+
+		StartRun();
+		Assert.Equal(0, Shoot(0.3f, 3.5f));
+		Assert.Equal(1, Shoot(0.9f, 3.5f));
+		Assert.Equal(best, (int)Data.userData.eliteTargetGameData.DailyBestScore);
+		Assert.Equal(PdtToday(), DateTime.FromOADate(Data.userData.lastAttendanceDatePDT));
+		Scene.NoErrors();
+	}
+
 	[Theory]
 	[InlineData(true, 1, 0, true)]
 	[InlineData(true, 0, 0, false)]
@@ -223,6 +242,8 @@ public class EliteTargetTests
 		SettingData.Instance.timeServer = server.Address;
 		if (!serverUp)
 			server.Dispose();
+		// A fresh start: the time is not known yet.
+		NTPTime.Instance.isReady = false;
 		try
 		{
 			Scene.Start();

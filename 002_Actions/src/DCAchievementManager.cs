@@ -58,7 +58,7 @@ public class DCAchievementManager : MonoBehaviour {
                 }
             }
 
-            DCFileManager.InsertFileDataToCache("achievement", new DCFileData("achieve", achieveEntity));
+            DCFileManager.getFileData("achievement").FileBody = achieveEntity;
             return achieveEntity;
         }
 

@@ -7,14 +7,15 @@ using UnityEngine;
 
 /// <summary>
 /// Asks the network time server named in SettingData.timeServer (SNTP, port 123 unless given).
-/// The answer comes on a later frame; with no server set, or no answer within 5 seconds, the
-/// callback gets false.
+/// The answer comes on a later frame; with no answer within 5 seconds the callback gets false.
+/// With no server set, the local clock answers at once: the time is ready and the callback gets
+/// success with the current UTC time.
 /// </summary>
 public class NTPTime
 {
 	public static NTPTime Instance = new NTPTime();
 
-	// True once a server has answered.
+	// True once a server (or, with none set, the local clock) has answered.
 	public bool isReady;
 
 	/// <summary>
@@ -26,7 +27,8 @@ public class NTPTime
 		string server = SettingData.Instance.timeServer;
 		if (string.IsNullOrEmpty(server))
 		{
-			callback(false, DateTime.Now);
+			isReady = true;
+			callback(true, DateTime.UtcNow);
 			return;
 		}
 		// The blocking request gets its own thread rather than a pool thread.
