@@ -325,6 +325,13 @@ public class AimFireTests
 		Assert.Equal(Vector3.zero, aim.transform.localEulerAngles);
 		Assert.Equal(Vector3.zero, shot.GetComponent<Rigidbody>().velocity);
 		Assert.Equal(19.5f, shot.position.z, 0);
+
+		// With nothing in the ray's way the arrow flies forward.
+		target.SetActive(false);
+		Press(editor, 540, 960, TouchPhase.Began);
+		Press(editor, 540, 960, TouchPhase.Ended);
+		Transform miss = Object.FindObjectsOfType<ArrowMoveControlTest>().Single(a => a.transform != shot).transform;
+		Assert.Equal(1f, Vector3.Dot(miss.forward, aim.transform.forward), 4);
 		Scene.NoErrors();
 	}
 

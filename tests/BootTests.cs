@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -152,6 +153,13 @@ public class BootTests
 		Assert.Equal(1, old["kept"]);
 		Assert.Equal(3, old["added"]);
 		Assert.False(old.ContainsKey("gone"));
+
+		Dictionary<string, Hashtable> tables = new Dictionary<string, Hashtable> { { "kept", new Hashtable { { "a", 1 }, { "gone", 2 } } }, { "gone", new Hashtable() } };
+		DCFileData dictionary = new DCFileData(new Version(1, 0, 0), "e", DCFileVersionControlType.noControl, tables);
+		dictionary.versionControl(new DCFileData(new Version(2, 0, 0), "e", DCFileVersionControlType.update, new Dictionary<string, Hashtable> { { "kept", new Hashtable { { "a", 9 }, { "b", 3 } } }, { "added", new Hashtable() } }));
+		Assert.Equal(new[] { "added", "kept" }, tables.Keys.OrderBy(k => k));
+		Assert.Equal(new object[] { 1, 3 }, new[] { tables["kept"]["a"], tables["kept"]["b"] });
+		Assert.False(tables["kept"].ContainsKey("gone"));
 
 		DCFileData none = new DCFileData(new Version(1, 0, 0), "d", DCFileVersionControlType.noControl, "x");
 		none.versionControl(new DCFileData(new Version(2, 0, 0), "d", DCFileVersionControlType.noControl, "y"));

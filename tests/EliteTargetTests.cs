@@ -143,6 +143,7 @@ public class EliteTargetTests
 	[InlineData("coins", 99, 99, "", "NEXT")]
 	[InlineData("wait", 150, 150, "", "NEXT")]
 	[InlineData("video", 150, 150, "CONTINUE", "CONTINUE")]
+	[InlineData("failed video", 150, 150, "", "NEXT")]
 	public void TheFirstContinueOffersCoinsOrAVideoUntilItsWaitRunsOut(string choice, int coins, int coinsLeft, string sentBy4s, string sentAfter)
 	{
 		Scene.Start();
@@ -155,8 +156,11 @@ public class EliteTargetTests
 		Assert.Equal("100", dlg.continueCost.amountText.text);
 		if (choice == "coins")
 			dlg.Button_CostAD();
-		else if (choice == "video")
+		else if (choice.EndsWith("video"))
+		{
+			Adunion4Unity.videoFails = choice == "failed video";
 			dlg.ButtonAct_AD();
+		}
 		Engine.RunFor(4.9f);
 		Assert.Equal(sentBy4s, string.Join(" ", story.SentEvents));
 		Assert.Equal(coinsLeft, Data.userData.CoinNum);
@@ -171,7 +175,7 @@ public class EliteTargetTests
 			Assert.Equal("", string.Join(" ", story.SentEvents));
 			GameObjectProvider.Instance.QuitObject("coinShop");
 		}
-		Assert.Equal(choice == "video", Adunion4Unity.log.Contains("video 14"));
+		Assert.Equal(choice.EndsWith("video"), Adunion4Unity.log.Contains("video 14"));
 		Engine.RunFor(1f);
 		Assert.Equal(sentAfter, string.Join(" ", story.SentEvents));
 		Assert.True(dlg == null || !dlg.gameObject.activeSelf);

@@ -313,6 +313,7 @@ public class ItemsRewardsCoinsTests
 		RoundInfoSingle round = Scene.Show<RoundInfoSingle>();
 		Assert.True(round.adBtn.activeSelf);
 		Assert.False(gauge.timerAnchor.activeSelf);
+		Assert.True(gauge.getBonusButton.activeSelf);
 
 		GameObjectProvider.Instance.StartupObject("enlargerBonusDlg", null);
 		EnlargerBonusDlg dlg = Get("enlargerBonusDlg").GetComponent<EnlargerBonusDlg>();
@@ -325,6 +326,7 @@ public class ItemsRewardsCoinsTests
 		Assert.False(dlg.gameObject.activeSelf);
 		Engine.RunFor(1);
 		Assert.True(gauge.timerAnchor.activeSelf);
+		Assert.False(gauge.getBonusButton.activeSelf);
 		Assert.Matches("^(10:00|09:5[89])$", gauge.leftTimeText.text);
 		Assert.Contains("The target is larger!", Toasts());
 
@@ -332,6 +334,7 @@ public class ItemsRewardsCoinsTests
 		User.endEnlargerBonusTime = DateTime.Now.AddMinutes(15).ToOADate();
 		Engine.Frame();
 		Assert.False(gauge.timerAnchor.activeSelf);
+		Assert.True(gauge.getBonusButton.activeSelf);
 		Assert.Equal(0.0, (double)User.endEnlargerBonusTime);
 		Assert.False(DataClass.Instance.IsEnlargerBonusTime());
 

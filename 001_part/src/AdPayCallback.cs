@@ -38,6 +38,8 @@ public class AdPayCallback : MonoBehaviour {
                     callback = null;
                 }
             }
+            else
+                RewardVideoControl.OnADFailed.doAction();
         }
     }
 

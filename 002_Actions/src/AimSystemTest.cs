@@ -147,8 +147,7 @@ public class AimSystemTest : MonoBehaviour {
 
 	//射擊用的coroutine 使用一個射線發射功能
 	IEnumerator Fire() {
-		// When the ray misses, hit keeps its default values, so hit.point is the origin and the
-		// arrow is aimed at the world origin.
+		// When the ray misses, hit has no collider and the arrow flies forward.
 		RaycastHit hit;
 		if(Physics.Raycast(myTransform.position, myTransform.forward, out hit)) {
 			//生出打到的點
@@ -158,7 +157,7 @@ public class AimSystemTest : MonoBehaviour {
 		isFireTime = true;
 
 		//箭要射出去
-		Vector3 relativePos = hit.point - respawnPos.position;
+		Vector3 relativePos = hit.collider != null ? hit.point - respawnPos.position : myTransform.forward;
 
 		// The arrow starts at respawnPos and faces the hit point rather than this object's
 		// forward, so the arrow and the marker line up.

@@ -579,16 +579,13 @@ public class DataClass : MonoBehaviour {
 					DCAchievementManager.Instance.GetAchieveEntityByName("first_win").Increase(1);
 				}
 
+				// The season's last round won on set points.
+				if(gameData.currentRoundNum >= (int)gameData.currentDualSeason.GetOriginal().roundSize -1 && DCAchievementManager.Instance.GetAchieveEntityByName("beating_rivalry").isComplete == false)
+				{
+					DCAchievementManager.Instance.GetAchieveEntityByName("beating_rivalry").Increase(1);
+				}
+
 				return 1;
-			}
-			
-		}else if(gameData.currentRoundNum >= (int)gameData.currentDualSeason.GetOriginal().roundSize -1 ){
-			
-			//라운드 끝났을 때.
-			if(DCAchievementManager.Instance.GetAchieveEntityByName("beating_rivalry").isComplete == false)
-			{
-				DCAchievementManager.Instance.GetAchieveEntityByName("beating_rivalry").Increase(1);
-				
 			}
 			
 		}

@@ -84,6 +84,7 @@ public class EliteContinueDlg : MonoBehaviour
 	{
 		Adunion4Unity.Instance.ShowVideoAd("14");
 		AdPayCallback.Instance.SetCallback(AdFinish);
+		RewardVideoControl.OnADFailed.OnAction += ADFailed;
 		isReady = false;
 		
 		// Stops the countdown so the dialog is not closed with NEXT while the video plays.

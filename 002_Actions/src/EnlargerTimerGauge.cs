@@ -67,7 +67,7 @@ public class EnlargerTimerGauge : MonoBehaviour
 		UserData	userData = DataClass.Instance.userData;
 
 		timerAnchor.SetActive(false);
-		getBonusButton.SetActive(false);
+		getBonusButton.SetActive(true);
 
 		// Clearing both times makes InitTimer treat the bonus as never started after the next
 		// load.

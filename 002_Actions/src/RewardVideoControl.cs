@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Rewarded-video readiness for the dialogs' ad buttons: whether a video is ready in the
-/// platform's Unity Ads zone. OnADFailed and OnADFinished are the video's end events.
+/// platform's Unity Ads zone. OnADFailed and OnADFinished are the video's end events; AdPayCallback
+/// raises OnADFailed when a video ends without its reward.
 /// </summary>
 public static class RewardVideoControl
 {

@@ -1,7 +1,8 @@
 // Stands in for the ad SDKs: Adunion4Unity (video and full-screen ads), AdPlugin (native ad
 // panel) and Tapjoy (connects by itself). Nothing is shown; each request is logged. A rewarded
 // video answers on the next frame the way the SDK does, watched to the end with a reward of 100:
-// handleResult("1,100,<adId>") sent by UnitySendMessage to the GameObject AdPayCallback.
+// handleResult("1,100,<adId>") sent by UnitySendMessage to the GameObject AdPayCallback; with
+// videoFails set (a test's own call), handleResult("0,0,<adId>").
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,7 +12,10 @@ public class Adunion4Unity : MonoBehaviour
     /// <summary>Every ad request (also AdPlugin's), e.g. "video 14", "fullscreen 13".</summary>
     public static readonly List<string> log = new List<string>();
 
-    static Adunion4Unity() { Engine.OnReset += log.Clear; }
+    /// <summary>The next rewarded videos fail; cleared on reset.</summary>
+    public static bool videoFails;
+
+    static Adunion4Unity() { Engine.OnReset += () => { log.Clear(); videoFails = false; }; }
 
     public static Adunion4Unity Instance { get { return SA_Singleton<Adunion4Unity>.instance; } }
 
@@ -34,7 +38,7 @@ public class Adunion4Unity : MonoBehaviour
         yield return null;
         GameObject target = GameObject.Find("AdPayCallback");
         if (target != null)
-            target.SendMessage("handleResult", "1,100," + adId, SendMessageOptions.DontRequireReceiver);
+            target.SendMessage("handleResult", (videoFails ? "0,0," : "1,100,") + adId, SendMessageOptions.DontRequireReceiver);
     }
 }
 
