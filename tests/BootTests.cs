@@ -133,6 +133,18 @@ public class BootTests
 	}
 
 	[Fact]
+	public void TransferredDataIsReadBackAsTheGamesDataOnly()
+	{
+		Scene.Start();
+		DataClass.Instance.userData.CoinNum = 77;
+		DCFileManager.FromString(DCFileManager.ObjectToByteArray("userData"));
+		string sent = Convert.ToBase64String(DCFileManager.ToByteArray(DCFileManager.GetDCFileData("userData")));
+		Assert.Equal(77, (DCFileManager.StringToObject<DCFileData>(sent).FileBody as UserData).CoinNum);
+		string other = Convert.ToBase64String(DCFileManager.ToByteArray(new System.Text.StringBuilder("text")));
+		Assert.Throws<System.Runtime.Serialization.SerializationException>(() => DCFileManager.StringToObject<object>(other));
+	}
+
+	[Fact]
 	public void FileVersionControlOverwritesAppendsAndUpdates()
 	{
 		DCFileData overwrite = new DCFileData(new Version(1, 0, 0), "a", DCFileVersionControlType.noControl, new List<string> { "old" });

@@ -338,6 +338,7 @@ public static class DCFileManager
         using (MemoryStream memoryStream = new MemoryStream(byteData))
         {
             BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new DCSerializationBinder();
             return (T)formatter.Deserialize(memoryStream);
         }
     }
@@ -348,6 +349,7 @@ public static class DCFileManager
         using (MemoryStream memoryStream = new MemoryStream(str))
         {
             BinaryFormatter formatter = new BinaryFormatter();
+            formatter.Binder = new DCSerializationBinder();
             return (T)formatter.Deserialize(memoryStream);
         }
     }
@@ -374,6 +376,7 @@ public static class DCFileManager
         	using (CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoProvider2.CreateDecryptor(Encoding.UTF8.GetBytes("f4%~3^n#"), Encoding.UTF8.GetBytes("g&n%3c6z")),CryptoStreamMode.Read))
         	{
 	            BinaryFormatter bf = new BinaryFormatter();
+	            bf.Binder = new DCSerializationBinder();
 	            bf.Deserialize(cryptoStream);
 	            return;
 	        }
