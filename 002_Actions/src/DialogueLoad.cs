@@ -98,6 +98,8 @@ public class DialogueLoad : DCAnimateClose
         // Wait for the download to complete
         WWW www = new WWW(url);
         yield return www;
+        if (!string.IsNullOrEmpty(www.error))
+            yield break;
         Sprite spr = new Sprite();
         spr = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),48);
         screenshot.sprite = spr;

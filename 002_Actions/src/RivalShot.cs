@@ -21,7 +21,7 @@ public class RivalShot : DCAnimateClose
         if (DataClass.Instance == null) return;
 
         startTime = Time.time;
-        randInterval = startInterval + Random.Range(0.3f, maxDelay);
+        randInterval = Random.Range(0.3f, maxDelay);
 
         isStart = true;
 

@@ -16,6 +16,11 @@ public class ShopFreeSlot : MonoBehaviour {
 		if(!TapjoyManager.Instance.isConnected)
 			TapjoyUnity.Tapjoy.OnConnectSuccess += HandleConnectSuccess;
 	}
+
+	void OnDisable()
+	{
+		TapjoyUnity.Tapjoy.OnConnectSuccess -= HandleConnectSuccess;
+	}
 		
 	public void ButtonAct ()
 	{

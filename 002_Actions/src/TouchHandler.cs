@@ -29,13 +29,13 @@ public class TouchHandler : MonoBehaviour {
 		// The editor uses the mouse, because the touch API gets no input there.
 		if(Application.isEditor){
 			if(Input.GetMouseButtonDown(0) && !touchStart){
-				touchStart = true;
 				PointerEventData ped = new PointerEventData(EventSystem.current);
 				ped.position = Input.mousePosition;
 				List<RaycastResult> results = new List<RaycastResult>();
 				// A press that hits any UI raycast target is left to the UI.
 				EventSystem.current.RaycastAll( ped, results );
 				if(results.Count == 0){
+					touchStart = true;
 					OnTouchBegin.doAction(camUI.ScreenToWorldPoint(Input.mousePosition));
 				}
 			}else if(Input.GetMouseButton(0) && touchStart){

@@ -115,6 +115,8 @@ namespace UnityEngine
         }
 
         internal bool isDone => task.IsCompleted;
+        // Null when the download succeeded, else why it failed.
+        public string error => task.IsFaulted ? task.Exception.GetBaseException().Message : null;
         // Data that is not a PNG or JPEG image gives Unity's 8x8 placeholder.
         public Texture2D texture
         {
