@@ -159,8 +159,8 @@ public class AimSystemTest : MonoBehaviour {
 		//箭要射出去
 		Vector3 relativePos = hit.collider != null ? hit.point - respawnPos.position : myTransform.forward;
 
-		// The arrow starts at respawnPos and faces the hit point rather than this object's
-		// forward, so the arrow and the marker line up.
+		// The arrow starts at respawnPos and faces the hit point, when there is one, rather than
+		// this object's forward, so the arrow and the marker line up.
 		Instantiate(arrowPref, respawnPos.position, Quaternion.LookRotation(relativePos));
 		//隱藏重生位置
 		respawnPos.gameObject.SetActive(false);
