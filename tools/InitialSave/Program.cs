@@ -1,6 +1,6 @@
 // Writes the initial save that DCFileManager falls back to (Resources/data/userData): a fresh
 // UserData in the game's own file format (DES + BinaryFormatter of a DCFileData).
-// Run: dotnet run --project tools/InitialSave -- 002_Actions/Resources/data/userData.bytes
+// Run: dotnet run --project tools/InitialSave -- Game/Resources/data/userData.bytes
 using System.Collections.Generic;
 
 class Program
