@@ -74,7 +74,7 @@ public class BowMoveControl : MonoBehaviour {
 		touchPosFullWidth = rect.localScale.x * rect.sizeDelta.x;
 		// Converts canvas units to pixels, e.g. 1080 px over a 6-unit canvas gives 180; touch
 		// deltas are multiplied by this.
-		widthRatio = (float)Screen.width / touchPosFullWidth;
+		widthRatio = Screen.width / touchPosFullWidth;
 		// Edge panning starts 2 units from the center on wide canvases; otherwise the threshold
 		// equals the full width.
 		if (touchPosFullWidth > 5f) {

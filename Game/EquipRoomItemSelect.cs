@@ -30,7 +30,7 @@ public class EquipRoomItemSelect : MonoBehaviour
 					return;
 
 				// Only a direct hit on this object counts, not on its children.
-				if ( Physics.Raycast(ray, out hit)  && (GameObject)(hit.transform.gameObject) == this.gameObject )
+				if ( Physics.Raycast(ray, out hit)  && hit.transform.gameObject == this.gameObject )
 				{
 					EquipRoom equipRoom = FindObjectOfType<EquipRoom>();
 					equipRoom.Open_ShopByType(type);
@@ -49,7 +49,7 @@ public class EquipRoomItemSelect : MonoBehaviour
 						return;
 
 					RaycastHit hit;
-					if ( Physics.Raycast(ray, out hit) && (GameObject)(hit.transform.gameObject) == this.gameObject )
+					if ( Physics.Raycast(ray, out hit) && hit.transform.gameObject == this.gameObject )
 					{
 						EquipRoom equipRoom = FindObjectOfType<EquipRoom>();
 						equipRoom.Open_ShopByType(type);

@@ -108,13 +108,13 @@ public class SocialManager : MonoBehaviour {
 
     public void GetRank(int rankType, int rankWindowType, System.Action<int, int, int> rankRecieve)
     {
-        GPRankHandler hiScoreHandler = GPRankHandler.NewGPRankHandler((int)rankType, rankWindowType, rankRecieve);
+        GPRankHandler hiScoreHandler = GPRankHandler.NewGPRankHandler(rankType, rankWindowType, rankRecieve);
         hiScoreHandler.GetRank();
     }
     
     public void SetAndGetRank(ObscuredInt score, int rankType, System.Action<int, int> rankRecieve)
     {
-        GPSubmitScoreHandler hiScoreHandler = GPSubmitScoreHandler.NewGPSubmitScoreHandler((int)rankType, rankRecieve);
+        GPSubmitScoreHandler hiScoreHandler = GPSubmitScoreHandler.NewGPSubmitScoreHandler(rankType, rankRecieve);
         hiScoreHandler.SubmitScore(score);
     }
 

@@ -41,7 +41,7 @@ public class TitleRankSlot : MonoBehaviour {
 		}
 		// The flag is reset to 1 whenever it is 0 or above 10, and a fresh load is forced.
 		if(gd.rankLoadFlag == 0 || gd.rankLoadFlag > 10){
-			gd.rankLoadFlag = (int)1;
+			gd.rankLoadFlag = 1;
 			LoadRank();
 		}
 	}
