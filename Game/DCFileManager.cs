@@ -177,7 +177,7 @@ public static class DCFileManager
 			}
 			result.readTime = DateTime.Now;
 			fileCache[tempPath] = result;
-			if(result.versionControlType != DCFileVersionControlType.noControl && (int)result.versionControlType != 0)
+			if(result.versionControlType != DCFileVersionControlType.noControl && result.versionControlType != DCFileVersionControlType.DCDefault)
 			{
 				versionUpdate(path);
 			}

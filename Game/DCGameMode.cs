@@ -1,5 +1,5 @@
 /// <summary>
-/// Game modes; single must stay 0 (GameControl tests the mode as an int).
+/// Game modes.
 /// </summary>
 public enum DCGameMode
 {

@@ -530,7 +530,7 @@ public class DataClass : MonoBehaviour {
                 }
 				
                 
-				return 2;
+				return SingleResult.Achive;
 			}else{
 				//Clear, but failed in score
 				return 3;
@@ -585,7 +585,7 @@ public class DataClass : MonoBehaviour {
 					DCAchievementManager.Instance.GetAchieveEntityByName("beating_rivalry").Increase(1);
 				}
 
-				return 1;
+				return GameResult.Win;
 			}
 			
 		}
@@ -603,7 +603,7 @@ public class DataClass : MonoBehaviour {
 				// player.
 				if(gameData.playerData.GetDist(2) <= gameData.rivalData.GetDist(2)){
 					//Victory
-					return 1;
+					return GameResult.Win;
 				}else{
 					//Defeat
 					return 2;
@@ -644,7 +644,7 @@ public class DataClass : MonoBehaviour {
                     }
                 }
                 
-				return 2;
+				return HuntingResult.Achive;
 			}else{
 				//Clear, but failed in score
 				return 3;

@@ -606,9 +606,9 @@ public class GameControl : MonoBehaviour
         
         gameData.getCoinInGame += popScore;
         
-        // Missions are checked only in single mode, which is the enum value 0. The shot that
-        // reaches the season's shot count is flagged as the final one.
-        if((int)DataClass.Instance.gameData.gameMode == 0) //single mode
+        // Missions are checked only in single mode. The shot that reaches the season's shot count
+        // is flagged as the final one.
+        if(DataClass.Instance.gameData.gameMode == DCGameMode.single)
         {
             if((int)DataClass.Instance.gameData.currentShotCount >= (int)DataClass.Instance.gameData.currentSingleSeason.GetOriginal().shotCount)
             {
