@@ -259,11 +259,8 @@ public class BowMoveControl : MonoBehaviour {
 			objectPos = randStart;
 			GameObjectProvider.Instance.GetFSM ("storyboard").SendEvent ("CANCEL");
 		} else {
-			GameData dc = DataClass.Instance.gameData;
-
 			bowIsMove = false;
 			CharOutfit charOutfit = DataClass.Instance.gameData.current1stModel.GetComponent <CharOutfit> ();
-			RaycastHit hit = new RaycastHit ();
 			Vector3 forward = pointObj.position - camObj.position;
 			// With the BullsShot option, the shot aims straight at the target center and ignores
 			// the bow.

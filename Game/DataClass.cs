@@ -718,9 +718,7 @@ public class DataClass : MonoBehaviour {
         {
             //internal 데이터가 null 이 아님. 내부 데이터 읽어서 값 가져옴.
             userData = DCFileManager.readFileBody("userData") as UserData;
-            var temp = DCFileManager.readInnerFileBody("userData") as UserData;
-
-            UserData innerData = temp as UserData;
+            UserData innerData = DCFileManager.readInnerFileBody("userData") as UserData;
 
             // Coins from the inner save are always added. If the inner save has the higher total
             // season score, it replaces the whole record while keeping the combined coin count.
@@ -731,7 +729,7 @@ public class DataClass : MonoBehaviour {
             {
                 int tempCoinNum = userData.CoinNum;
                 DCFileData dfd = DCFileManager.getFileData("userData");
-                dfd.FileBody = temp;
+                dfd.FileBody = innerData;
                 userData = dfd.FileBody as UserData;
                 userData.CoinNum = tempCoinNum;
             }

@@ -100,9 +100,7 @@ public class DialogueLoad : DCAnimateClose
         yield return www;
         if (!string.IsNullOrEmpty(www.error))
             yield break;
-        Sprite spr = new Sprite();
-        spr = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),48);
-        screenshot.sprite = spr;
+        screenshot.sprite = Sprite.Create(www.texture,new Rect(0,0,www.texture.width,www.texture.height),new Vector2(0,0),48);
         screenLoadTab.TabSelect(1);
     }
 }

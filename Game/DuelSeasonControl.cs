@@ -27,8 +27,7 @@ public class DuelSeasonControl : MonoBehaviour {
 				
 				temp.SetParent(parentsObj);
 				
-				var temp1 = temp.GetComponent<ButtonToDuelSeasonAndMainEvent>();
-				buttonList.Add(temp1);
+				buttonList.Add(temp.GetComponent<ButtonToDuelSeasonAndMainEvent>());
 			}
 			
 			

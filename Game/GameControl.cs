@@ -297,8 +297,7 @@ public class GameControl : MonoBehaviour
         {
             if(arrowList[i] == null)
                 continue;
-            GameObject temp = arrowList[i];
-            Object.Destroy(temp);
+            Object.Destroy(arrowList[i]);
         }
     }
     public void EnablePlayerModel()

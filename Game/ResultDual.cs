@@ -45,7 +45,6 @@ public class ResultDual : DCAnimateClose
     /// </summary>
     void Init(DualRoundData roundData)
     {
-        AppData appData = DataClass.Instance.appData;
         this.roundData = roundData;
 
         standardScore.SetActive(false);

@@ -40,7 +40,6 @@ public class ResultHunting : DCAnimateClose
 
     void Init(HuntingRoundData roundData)
     {
-        AppData appData = DataClass.Instance.appData;
         this.roundData = roundData;
 
         standardScore.SetActive(false);
