@@ -15,7 +15,7 @@ public class BowMoveControl : MonoBehaviour {
 	private Vector2 currentRot;
 	public AnimationCurve shakeCurve;
 	private float rootCamDelta; 
-	private Vector2 oldPos, objectPos, deltaLerp;
+	private Vector2 oldPos, targetRot, deltaLerp;
 	private CamControl camControl;
 	private GameObject fireCancelObj;
 	private bool bowIsMove;
@@ -102,8 +102,8 @@ public class BowMoveControl : MonoBehaviour {
 
 	void Update() {
 		if (bowIsMove) {
-			currentRot.x = Mathf.LerpAngle (currentRot.x, objectPos.x, Time.deltaTime * 2f);
-			currentRot.y = Mathf.LerpAngle (currentRot.y, objectPos.y, Time.deltaTime * 2f);
+			currentRot.x = Mathf.LerpAngle (currentRot.x, targetRot.x, Time.deltaTime * 2f);
+			currentRot.y = Mathf.LerpAngle (currentRot.y, targetRot.y, Time.deltaTime * 2f);
 			if (camControl.isZoomInMode) {
 				// Zoomed in, the sway curve is halved and the yaw limit is half the normal range;
 				// sway ramps from zero to full over the first second after the touch starts.
@@ -150,7 +150,7 @@ public class BowMoveControl : MonoBehaviour {
 		randStart = new Vector2 (Random.Range (-3f * shakePerDist, 3f * shakePerDist), Random.Range (-2f * shakePerDist - (shakePerDist - 1f) * 1.5f, 0f - ((shakePerDist - 1f) * 1.5f)));
 		currentRot = randStart;
 		originalRot = currentRot;
-		objectPos = currentRot;
+		targetRot = currentRot;
 		if (DataClass.Instance.gameData.gameMode == DCGameMode.single) {
 			roundShakeOpt = DataClass.Instance.gameData.currentSingleSeason.GetOriginal ().shakeCurve.Evaluate (DataClass.Instance.gameData.currentRoundNum);
 		} else {
@@ -173,7 +173,7 @@ public class BowMoveControl : MonoBehaviour {
 		deltaLerp = Vector2.zero;
 		correctionRot = Vector2.zero;
 		oldPos = pos;
-		objectPos = currentRot;
+		targetRot = currentRot;
 	}
 	
 	void OnTounchMove (Vector2 pos) {
@@ -191,7 +191,7 @@ public class BowMoveControl : MonoBehaviour {
 				deltaLerp = Vector2.zero;
 				correctionRot = Vector2.zero;
 				oldPos = pos;
-				objectPos = currentRot;
+				targetRot = currentRot;
 			} else {
 				if (camControl.isZoomInMode) {
 					// The pixel delta is divided by a DPI-based length so drag distance feels the
@@ -199,13 +199,13 @@ public class BowMoveControl : MonoBehaviour {
 					deltaPoint = (pos - oldPos) * sensitive * widthRatio * shakePerDist * speed / (0.15f * dpi);
 					// Smooths each step by blending 20% toward the new delta.
 					deltaLerp = Vector2.Lerp (deltaLerp, deltaPoint, 0.2f);
-					objectPos += deltaLerp;
-					objectPos = new Vector3 (Mathf.Clamp (objectPos.x, -maxAngle.x * shakePerDist / 2f, maxAngle.x * shakePerDist / 2f), Mathf.Clamp (objectPos.y, -maxAngle.y * shakePerDist / 1.2f, maxAngle.y * shakePerDist / 1.2f), 0f);
+					targetRot += deltaLerp;
+					targetRot = new Vector3 (Mathf.Clamp (targetRot.x, -maxAngle.x * shakePerDist / 2f, maxAngle.x * shakePerDist / 2f), Mathf.Clamp (targetRot.y, -maxAngle.y * shakePerDist / 1.2f, maxAngle.y * shakePerDist / 1.2f), 0f);
 				} else {
 					deltaPoint = (pos - oldPos) * sensitive * widthRatio * shakePerDist * speed / (0.1f * dpi);
 					deltaLerp = Vector2.Lerp (deltaLerp, deltaPoint, 0.2f);
-					objectPos += deltaLerp;
-					objectPos = new Vector3 (Mathf.Clamp (objectPos.x, -maxAngle.x * shakePerDist, maxAngle.x * shakePerDist), Mathf.Clamp (objectPos.y, -maxAngle.y * shakePerDist, maxAngle.y * shakePerDist), 0f);
+					targetRot += deltaLerp;
+					targetRot = new Vector3 (Mathf.Clamp (targetRot.x, -maxAngle.x * shakePerDist, maxAngle.x * shakePerDist), Mathf.Clamp (targetRot.y, -maxAngle.y * shakePerDist, maxAngle.y * shakePerDist), 0f);
 				}
 
 				if (pos.x < -scrollActivePos) {
@@ -256,7 +256,7 @@ public class BowMoveControl : MonoBehaviour {
 		if (isFireCancel) {
 			isFireCancel = false;
 			fireCancelObj.SetActive (false);
-			objectPos = randStart;
+			targetRot = randStart;
 			GameObjectProvider.Instance.GetFSM ("storyboard").SendEvent ("CANCEL");
 		} else {
 			bowIsMove = false;

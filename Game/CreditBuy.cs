@@ -12,7 +12,7 @@ public class CreditBuy : DCAnimateClose
 		// Pauses the game while the shop is open; OnDisable resumes it and saves the user data.
 		GameControl.PauseGame ();
 		DCAnimation.Stop (gameObject);
-		InitDiaTab ();
+		InitGoldSlots ();
 
 	}
 
@@ -22,7 +22,7 @@ public class CreditBuy : DCAnimateClose
 		DataClass.Instance.SaveUserData ();
 	}
 
-	private void InitDiaTab ()
+	private void InitGoldSlots ()
 	{
 		for (int i=0; i<goldSlot.Length; i++) {
 			// Assumes appData holds at least as many gold items as there are slots.
@@ -45,7 +45,7 @@ public class CreditBuy : DCAnimateClose
 			GameObjectProvider.Instance.StartupObject ("waitingScreen", null);
 			PurchaseHandler ph;
 			ph = PurchaseHandler.NewPurchaseHandler (itemData.GPItemID,
-				delegate(int live) {
+				delegate(int gold) {
 					ToasterMessage.Instance.SetSimpleMessage(
 						string.Format("{0} + {1:N0}", Localization.Get ("gold"), itemData.gold), "pop");
 				});
@@ -65,7 +65,7 @@ public class CreditBuy : DCAnimateClose
 		if (BillingManager.isInited) {
 			PurchaseHandler ph;
 			ph = PurchaseHandler.NewPurchaseHandler (itemData.GPItemID,
-				delegate(int live) {
+				delegate(int gold) {
 					ToasterMessage.Instance.SetSimpleMessage(
 						string.Format("{0} + {1:N0}", Localization.Get ("gold"), itemData.gold), "pop");
 				});

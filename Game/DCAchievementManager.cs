@@ -42,19 +42,19 @@ public class DCAchievementManager : MonoBehaviour {
     /// </summary>
     public List<DCAchievementEntity> GetAchiveListData()
     {
-        List<DCAchievementEntity> achData = DCFileManager.readFileBody("achievement") as List<DCAchievementEntity>;
+        List<DCAchievementEntity> savedList = DCFileManager.readFileBody("achievement") as List<DCAchievementEntity>;
 
-        if (achData != null)
+        if (savedList != null)
         {
-            foreach (DCAchievementEntity achdata in achData)
+            foreach (DCAchievementEntity saved in savedList)
             {
-                DCAchievementEntity ach = GetAchieveEntityByName(achdata.achieveName);
-                if (ach != null)
+                DCAchievementEntity entity = GetAchieveEntityByName(saved.achieveName);
+                if (entity != null)
                 {
                     //이전의 업적 데이터를 불러온다.
-                    ach.isComplete = achdata.isComplete;
-                    ach.isHidden = achdata.isHidden;
-                    ach.currentStep = achdata.currentStep;
+                    entity.isComplete = saved.isComplete;
+                    entity.isHidden = saved.isHidden;
+                    entity.currentStep = saved.currentStep;
                 }
             }
 

@@ -122,19 +122,19 @@ public static class DCFileManager
     }
 
     //사용 안함 이제!!!
-    public static void writeDCFileData(string path, DCFileData jbfd)
+    public static void writeDCFileData(string path, DCFileData fileData)
     {
-    	jbfd.writeTime = DateTime.Now;
-    	EncryptAndSerialize<DCFileData>(path,jbfd);
+    	fileData.writeTime = DateTime.Now;
+    	EncryptAndSerialize<DCFileData>(path,fileData);
     }
 
     //사용 안함 이제!!!
-	public static void writeFileData(string path, DCFileData jbfd)
+	public static void writeFileData(string path, DCFileData fileData)
 	{
-		jbfd.writeTime = DateTime.Now;
+		fileData.writeTime = DateTime.Now;
 		 Debug.Log(Application.persistentDataPath + "/"+ path + ".bytes");
-		EncryptAndSerialize<DCFileData>(Application.persistentDataPath + "/"+ path + ".bytes",jbfd);
-		fileCache[path] = jbfd;
+		EncryptAndSerialize<DCFileData>(Application.persistentDataPath + "/"+ path + ".bytes",fileData);
+		fileCache[path] = fileData;
 	}
 
 	//사용 안함 이제!!!
@@ -298,10 +298,10 @@ public static class DCFileManager
 	    	if(fileCache.ContainsKey(tempPath))
 	    	{
 	    		(fileCache[tempPath] as DCFileData).writeTime = DateTime.Now;
-	    		DESCryptoServiceProvider cryptoProvider1 = new DESCryptoServiceProvider();
+	    		DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
 				using (MemoryStream memoryStream = new MemoryStream())
 				{
-					using (CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoProvider1.CreateEncryptor(Encoding.ASCII.GetBytes("f4%~3^n#"), Encoding.ASCII.GetBytes("g&n%3c6z")), CryptoStreamMode.Write))
+					using (CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoProvider.CreateEncryptor(Encoding.ASCII.GetBytes("f4%~3^n#"), Encoding.ASCII.GetBytes("g&n%3c6z")), CryptoStreamMode.Write))
 					{
 
 						BinaryFormatter bf = new BinaryFormatter();
@@ -344,9 +344,9 @@ public static class DCFileManager
     }
 
 	//바이트 어레이를 오브젝트로 변환
-	public static T ByteArrayToObject<T>(byte[] str)
+	public static T ByteArrayToObject<T>(byte[] bytes)
     {
-        using (MemoryStream memoryStream = new MemoryStream(str))
+        using (MemoryStream memoryStream = new MemoryStream(bytes))
         {
             BinaryFormatter formatter = new BinaryFormatter();
             formatter.Binder = new DCSerializationBinder();
@@ -368,12 +368,12 @@ public static class DCFileManager
     //바이너리 복호화 후 역직렬화, 사용 안함
      public static void FromString(byte[] input)
     {
-		DESCryptoServiceProvider cryptoProvider2 = new DESCryptoServiceProvider();
+		DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
 		
         using (Stream memoryStream = new MemoryStream(input))
         {
 		
-        	using (CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoProvider2.CreateDecryptor(Encoding.UTF8.GetBytes("f4%~3^n#"), Encoding.UTF8.GetBytes("g&n%3c6z")),CryptoStreamMode.Read))
+        	using (CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoProvider.CreateDecryptor(Encoding.UTF8.GetBytes("f4%~3^n#"), Encoding.UTF8.GetBytes("g&n%3c6z")),CryptoStreamMode.Read))
         	{
 	            BinaryFormatter bf = new BinaryFormatter();
 	            bf.Binder = new DCSerializationBinder();
@@ -408,10 +408,10 @@ public static class DCFileManager
 	//퍼시스턴스 데이터 저장하기
 	public static void EncryptAndSerialize<T>(string filename, T obj)
 	{ 
-		DESCryptoServiceProvider cryptoProvider1 = new DESCryptoServiceProvider();
+		DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
 		using (var fileStream = File.Open(filename, FileMode.Create))
 		{
-			using (CryptoStream cryptoStream = new CryptoStream(fileStream, cryptoProvider1.CreateEncryptor(Encoding.ASCII.GetBytes("f4%~3^n#"), Encoding.ASCII.GetBytes("g&n%3c6z")), CryptoStreamMode.Write))
+			using (CryptoStream cryptoStream = new CryptoStream(fileStream, cryptoProvider.CreateEncryptor(Encoding.ASCII.GetBytes("f4%~3^n#"), Encoding.ASCII.GetBytes("g&n%3c6z")), CryptoStreamMode.Write))
 			{
 
 				BinaryFormatter bf = new BinaryFormatter();
@@ -423,10 +423,10 @@ public static class DCFileManager
 	//퍼시스턴스 데이터 불러오기
 	public static T DecryptAndDeserialize<T>(string filename)
 	{
-		DESCryptoServiceProvider cryptoProvider2 = new DESCryptoServiceProvider();
+		DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
 		using (var fileStream = File.Open(filename, FileMode.Open)) 
 		{
-			using (CryptoStream cryptoStream = new CryptoStream(fileStream, cryptoProvider2.CreateDecryptor(Encoding.ASCII.GetBytes("f4%~3^n#"), Encoding.ASCII.GetBytes("g&n%3c6z")), CryptoStreamMode.Read))
+			using (CryptoStream cryptoStream = new CryptoStream(fileStream, cryptoProvider.CreateDecryptor(Encoding.ASCII.GetBytes("f4%~3^n#"), Encoding.ASCII.GetBytes("g&n%3c6z")), CryptoStreamMode.Read))
             {
 				BinaryFormatter bf = new BinaryFormatter();
 				return (T)bf.Deserialize(cryptoStream);
@@ -437,12 +437,12 @@ public static class DCFileManager
 	//TextAsset으로 파일 땡겨오기 가장 최신 데이터가 저장된 곳
     public static T DecryptAndDeserializeFromTextAsset<T>(string filename)
     {
-        DESCryptoServiceProvider cryptoProvider2 = new DESCryptoServiceProvider();
+        DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
 
         TextAsset asset = Resources.Load(filename, typeof(TextAsset)) as TextAsset;
-        using (Stream obj = new MemoryStream(asset.bytes))
+        using (Stream memoryStream = new MemoryStream(asset.bytes))
         {
-            using (CryptoStream cryptoStream = new CryptoStream(obj, cryptoProvider2.CreateDecryptor(Encoding.UTF8.GetBytes("f4%~3^n#"), Encoding.UTF8.GetBytes("g&n%3c6z")), CryptoStreamMode.Read))
+            using (CryptoStream cryptoStream = new CryptoStream(memoryStream, cryptoProvider.CreateDecryptor(Encoding.UTF8.GetBytes("f4%~3^n#"), Encoding.UTF8.GetBytes("g&n%3c6z")), CryptoStreamMode.Read))
             {
                 BinaryFormatter bf = new BinaryFormatter();
                 return (T)bf.Deserialize(cryptoStream);

@@ -160,14 +160,14 @@ public class DataClass : MonoBehaviour {
         NTPTime.Instance.GetWWWTime(UpdateDiffToPDTTimeExecute);
     }
 
-    void UpdateDiffToPDTTimeExecute(bool isSuccess, DateTime nowSave)
+    void UpdateDiffToPDTTimeExecute(bool isSuccess, DateTime serverTime)
     {
         if (isSuccess)
         {
             // Shifts the server time back seven hours to get a Pacific-time clock reading, then
             // converts it as if it were local time. timeDiffToPDT is the gap between the local
             // clock and that result.
-            DateTime UTCFromServer = TimeZoneInfo.ConvertTimeToUtc(nowSave.AddHours(-7) );
+            DateTime UTCFromServer = TimeZoneInfo.ConvertTimeToUtc(serverTime.AddHours(-7) );
 
             timeDiffToPDT = DateTime.Now - UTCFromServer;
         }
@@ -196,11 +196,11 @@ public class DataClass : MonoBehaviour {
         //서버시간 - 7 == 현재 태평양시각. 이상한 방식이지만 오늘 00 00 을 구하는 방식.
         DateTime pdtNow = DateTime.Now - Instance.timeDiffToPDT;
         DateTime currentDateTime = new DateTime(pdtNow.Year, pdtNow.Month, pdtNow.Day);
-        TimeSpan schedule = currentDateTime - lastAttendanceDateTime;
+        TimeSpan sinceLastAttendance = currentDateTime - lastAttendanceDateTime;
 
         // A negative gap, such as a clock moved backward, also counts as a new day, so daily data
         // resets rather than staying stuck.
-        if (schedule.Days >= 1 || schedule.Days < 0)
+        if (sinceLastAttendance.Days >= 1 || sinceLastAttendance.Days < 0)
         {
             userData.lastAttendanceDatePDT = currentDateTime.ToOADate();
 
@@ -693,10 +693,10 @@ public class DataClass : MonoBehaviour {
 		GameData tempData = Instance.gameData;
 
 		// A score of 9 or more keeps the elite run going (0); anything lower ends it (1).
-		int scoreType = ScoreData.GetScoreByDist (tempData.currenHitDistance, 12);
+		int score = ScoreData.GetScoreByDist (tempData.currenHitDistance, 12);
 
 		//9 is bulleye
-		if (scoreType >= 9) {
+		if (score >= 9) {
 			return 0;
 		} else {
 			return 1;
@@ -751,8 +751,8 @@ public class DataClass : MonoBehaviour {
         }
         else
         {
-            var A = AndroidDialog.Create("Version Error", "Save file version mismatch.\n Please upgrade this game");
-            A.ActionComplete += OnDialogClose;
+            var dialog = AndroidDialog.Create("Version Error", "Save file version mismatch.\n Please upgrade this game");
+            dialog.ActionComplete += OnDialogClose;
         }
     }
 

@@ -64,14 +64,14 @@ public class DetectStable : MonoBehaviour
 			yield return null;
 		}
 
-		int num = 0;
+		int brokenCount = 0;
 		for (int i = 0; i < piles.Length; i++) {
 			if (!isBroken [i] && Vector3.Distance (piles [i].transform.localPosition, startPos [i]) > breakDist) {
 				isBroken [i] = true;
-				num++;
+				brokenCount++;
 			}
 		}
-		DataClass.Instance.gameData.BreakPilesNum = num;
+		DataClass.Instance.gameData.BreakPilesNum = brokenCount;
 		if (!string.IsNullOrEmpty (stableEvent))
 			GameObjectProvider.Instance.GetFSM ("storyboard").SendEvent (stableEvent);
 	}

@@ -79,11 +79,11 @@ public class GameControl : MonoBehaviour
         {
             Instance = this;
             
-            DateTime vCurrentTime = Convert.ToDateTime("08/22/2016", CultureInfo.InvariantCulture);
+            DateTime saleEndDate = Convert.ToDateTime("08/22/2016", CultureInfo.InvariantCulture);
             // dcRate is 0.3 while the current time is earlier than the fixed date and 0
             // afterwards. The literal is parsed with the invariant culture, which reads it as
             // month/day/year.
-            if ((vCurrentTime - DateTime.Now).TotalSeconds > 0) {
+            if ((saleEndDate - DateTime.Now).TotalSeconds > 0) {
                 DataClass.Instance.appData.dcRate = 0.3f;
             } else {
                 DataClass.Instance.appData.dcRate = 0.0f;
@@ -375,8 +375,8 @@ public class GameControl : MonoBehaviour
         fsm.SendEvent("EXITGAME");
         Adunion4Unity.Instance.ShowVideoAd("31");
         // Coins are granted only when the ad callback fires, with the amount it supplies.
-        AdPayCallback.Instance.SetCallback(delegate(int obj){ 
-            SettingData.Instance.AddCoiins(obj);
+        AdPayCallback.Instance.SetCallback(delegate(int coins){ 
+            SettingData.Instance.AddCoiins(coins);
         });
     }
     
@@ -526,18 +526,18 @@ public class GameControl : MonoBehaviour
         {
             // Counts bullseyes among the last five recorded distances, which include the current
             // shot because SetScore ran first; only five in a row advance sharpshooter.
-            int num = 0;
+            int recentBullseyes = 0;
             // The loop runs from Count-1 down to Count-5, so it needs Count >= 5, which the
             // enclosing condition guarantees; without that check the index would go negative.
             for(int i=gameData.playerData.distList.Count - 1; i>=gameData.playerData.distList.Count - 5; i-- )
             {
                 if(gameData.playerData.distList[i] < 0.05f)
                 {
-                    num++;
+                    recentBullseyes++;
                 }
             }
             
-            if(num >= 5 && !DCAchievementManager.Instance.GetAchieveEntityByName("sharpshooter").isComplete)
+            if(recentBullseyes >= 5 && !DCAchievementManager.Instance.GetAchieveEntityByName("sharpshooter").isComplete)
             {
                 DCAchievementManager.Instance.GetAchieveEntityByName("sharpshooter").Increase(1);
             }
@@ -547,16 +547,16 @@ public class GameControl : MonoBehaviour
         // scale, so five sevens in a row advance lucky_number.
         if(gameData.playerData.distList.Count >= 5 && ScoreData.GetScoreByDist(gameData.currenHitDistance, 10) == 7) // if score == 7
         {
-            int num = 0;
+            int recentSevens = 0;
             for(int i=gameData.playerData.distList.Count - 1; i>=gameData.playerData.distList.Count - 5; i-- )
             {
                 if(ScoreData.GetScoreByDist((float) gameData.playerData.distList[i], 10) == 7)
                 {
-                    num++;
+                    recentSevens++;
                 }
             }
             
-            if(num >= 5 && !DCAchievementManager.Instance.GetAchieveEntityByName("lucky_number").isComplete)
+            if(recentSevens >= 5 && !DCAchievementManager.Instance.GetAchieveEntityByName("lucky_number").isComplete)
             {
                 DCAchievementManager.Instance.GetAchieveEntityByName("lucky_number").Increase(1);
             }
@@ -622,11 +622,11 @@ public class GameControl : MonoBehaviour
     private void ShotResultByDistEliteTarget()
     {
         GameData gameData = DataClass.Instance.gameData;
-        int num = ScoreData.GetScoreByDist(gameData.currenHitDistance, 12);
+        int ringScore = ScoreData.GetScoreByDist(gameData.currenHitDistance, 12);
         
         
         // A score of 10 or more extends the combo; anything lower resets it to 0.
-        if(num >= 10)
+        if(ringScore >= 10)
         {
             gameData.EliteTargetCombo++;
         }else
@@ -667,7 +667,7 @@ public class GameControl : MonoBehaviour
         
         // Only scores of 9 or more earn points. For example, a 10 with combo 3 in 1.5 seconds
         // gives 10 × 3 × 4 = 120.
-        ObscuredTypes.ObscuredInt score = (num >= 9) ?  num * ComboMul * QuikeMul : 0;
+        ObscuredTypes.ObscuredInt score = (ringScore >= 9) ?  ringScore * ComboMul * QuikeMul : 0;
 
         gameData.EliteTargetScore += score;
         
@@ -692,9 +692,9 @@ public class GameControl : MonoBehaviour
         
         DataClass.Instance.userData.eliteTargetGameData.TotalScore += score;
         ScoreboardEliteTarget eliteScore = GameObjectProvider.Instance.GetObject("scoreboardEliteTarget").GetComponent<ScoreboardEliteTarget>();
-        if(num >= 9)
+        if(ringScore >= 9)
         {
-            eliteScore.PopBonus(num, gameData.EliteTargetCombo, ComboMul, shotDuring, QuikeMul);
+            eliteScore.PopBonus(ringScore, gameData.EliteTargetCombo, ComboMul, shotDuring, QuikeMul);
         }else
         {
             eliteScore.PopBonus(0, gameData.EliteTargetCombo, ComboMul, shotDuring, QuikeMul);
@@ -725,15 +725,15 @@ public class GameControl : MonoBehaviour
             DCUtility.soundPopAtOrigin("ten", false);
         }else
         {
-            if(num >= 10)
+            if(ringScore >= 10)
             {
                 DCUtility.soundPopAtOrigin("ten", false);
             }
-            GameObjectProvider.Instance.StartupObject("scorePop", num.ToString());
+            GameObjectProvider.Instance.StartupObject("scorePop", ringScore.ToString());
         }
         
         // Coins get the base ring score only, without the multipliers.
-        gameData.getCoinInGame += num; // cointInGame add base score num
+        gameData.getCoinInGame += ringScore; // cointInGame add base score
     }
 
     private void ShotResultByScore()
@@ -949,13 +949,13 @@ public class GameControl : MonoBehaviour
         Vector3 pos = control.GetRandScorePos(dist);
         
 
-        GameObject obj = Object.Instantiate(PrefabProvider.Instance.GetPrefabObject("arrow-001"), 
+        GameObject arrow = Object.Instantiate(PrefabProvider.Instance.GetPrefabObject("arrow-001"), 
                                pos + Vector3.forward * -20, 
                                Quaternion.LookRotation(Vector3.forward)) as GameObject;
         
-        obj.GetComponent<ArrowMove>().isRivalArrow = true;
-        Instance.AddArrow(obj);
-        DataClass.Instance.gameData.currentFiredArrowModel = obj;
+        arrow.GetComponent<ArrowMove>().isRivalArrow = true;
+        Instance.AddArrow(arrow);
+        DataClass.Instance.gameData.currentFiredArrowModel = arrow;
         GameObjectProvider.Instance.GetFSM("storyboard").SendEvent("RELEASE");
         DataClass.Instance.gameData.OnArrowFire.doAction();
     }

@@ -10,7 +10,7 @@ public class SocialManager : MonoBehaviour {
     public static SocialManager Instance;
 
     public AN_PlusButton PlusButton;
-    private AndroidRateUsPopUp rate = null;
+    private AndroidRateUsPopUp ratePopUp = null;
 
     private bool ratePopAlready;
 
@@ -178,18 +178,18 @@ public class SocialManager : MonoBehaviour {
         string id = result.achievementId;
         if (result.isSuccess)
         {
-            GPAchievement gpaCh = GooglePlayManager.instance.GetAchievement(id);
-            DCAchievementEntity ach = DCAchievementManager.Instance.GetAchieveEntity(gpaCh.id);
+            GPAchievement gpAchievement = GooglePlayManager.instance.GetAchievement(id);
+            DCAchievementEntity ach = DCAchievementManager.Instance.GetAchieveEntity(gpAchievement.id);
             if (ach == null)
                 return;
 
             //정보를 갱신한다
-            ach.currentStep = gpaCh.currentSteps;
-            ach.goalStep = gpaCh.totalSteps;
+            ach.currentStep = gpAchievement.currentSteps;
+            ach.goalStep = gpAchievement.totalSteps;
             // Hidden means not complete and hidden, revealed means visible but not complete, and
             // unlocked means complete and visible. Any other state leaves both flags as they were,
             // though steps are still copied and saved.
-            switch (gpaCh.state)
+            switch (gpAchievement.state)
             {
                 case GPAchievementState.STATE_HIDDEN:
                     ach.isComplete = false;
@@ -250,13 +250,13 @@ public class SocialManager : MonoBehaviour {
         if (ratePopAlready || DataClass.Instance.userData.GetFlag("rate") != -1)
             return;
         ratePopAlready = true;
-        rate = AndroidRateUsPopUp.Create("Rate Us", "Do you enjoy the game? Please rate it.");
-        rate.ActionComplete += onRatePopUpClose;
+        ratePopUp = AndroidRateUsPopUp.Create("Rate Us", "Do you enjoy the game? Please rate it.");
+        ratePopUp.ActionComplete += onRatePopUpClose;
 	}
 
     void onRatePopUpClose(AndroidDialogResult result)
     {
-        rate.ActionComplete -= onRatePopUpClose;
+        ratePopUp.ActionComplete -= onRatePopUpClose;
         // The "rate" flag stores 1 for rated, -1 for remind and 0 for declined. GetFlag also
         // returns -1 when no flag exists, so "remind" and "never asked" read the same.
         switch (result)

@@ -59,22 +59,22 @@ public class TitleRankSlot : MonoBehaviour {
 	{
 		isTrying = true;
 		loadingObj.SetActive(true);
-		GPSubmitScoreHandler score = GPSubmitScoreHandler.NewGPSubmitScoreHandler(leaderboardID,RankRecieve);
+		GPSubmitScoreHandler handler = GPSubmitScoreHandler.NewGPSubmitScoreHandler(leaderboardID,RankRecieve);
 		DataClass.Instance.CheckPDTDayPass();
 		// Leaderboards 0 to 2 submit the all-season score of their mode; 3 submits 0, and other
 		// IDs submit nothing.
 		switch(leaderboardID){
 			case 0:
-				score.SubmitScore(DataClass.Instance.userData.recordData.GetSingleAllSasonScore());
+				handler.SubmitScore(DataClass.Instance.userData.recordData.GetSingleAllSasonScore());
 			break;
 			case 1:
-				score.SubmitScore(DataClass.Instance.userData.recordData.GetDualAllSasonScore());
+				handler.SubmitScore(DataClass.Instance.userData.recordData.GetDualAllSasonScore());
 			break;
 			case 2:
-				score.SubmitScore(DataClass.Instance.userData.recordData.GetHuntingAllSasonScore());
+				handler.SubmitScore(DataClass.Instance.userData.recordData.GetHuntingAllSasonScore());
 			break;
 			case 3:
-				score.SubmitScore(0);
+				handler.SubmitScore(0);
 			break;
 		}
 	}
